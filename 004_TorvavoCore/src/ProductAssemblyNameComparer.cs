@@ -1,0 +1,27 @@
+namespace Torvavo.Core
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Compares a ProductAssembly based on its Name,
+    /// no extended information is taken into account e.g. file path.
+    /// </summary>
+    internal sealed class ProductAssemblyNameComparer : IEqualityComparer<ProductAssembly>
+    {
+        public bool Equals(ProductAssembly x, ProductAssembly y)
+        {
+            // Names are equal ignoring case, e.g. "Foo.dll" and "FOO.DLL".
+            bool sameName = string.Compare(x.Name, y.Name, StringComparison.OrdinalIgnoreCase) == 0;
+            return sameName;
+        }
+
+        public int GetHashCode(ProductAssembly obj)
+        {
+            // This hash is case-sensitive while Equals is not, so names differing only in case
+            // hash differently. LINQ set operations such as Intersect and Except then may not
+            // treat those names as equal.
+            return obj.Name.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Security.Cryptography;
+using System.IO;
+
+namespace Torvavo.Core.Sandcastle
+{
+	public static class StringExtensions
+	{
+		/// <summary>
+		/// Extracts the text between double-quotes.
+		/// </summary>
+		/// <param name="text"></param>
+		/// <returns>
+		/// If the input contains ot two double-quotes, 
+		/// the input is returned unchanged.
+		/// </returns>
+        public static string ExtractQuotedText(this string text)
+        {
+            string quotedText = text;
+
+            // The +1 makes "not found" come out as 0 and otherwise points just past the opening
+            // quote.
+            int first = text.IndexOf('\"') + 1;
+
+            if (first > 0)
+            {
+                // The search starts one character after the content start, so an empty pair like
+                // a="" is not taken as a pair.
+                int second = text.IndexOf('\"', first + 1);
+
+                if (second > 0)
+                {
+                    quotedText = text.Substring(first, (second - first));
+                }
+            }
+
+            return quotedText;
+        }
+
+		public static string ContainingFolder(this string path)
+		{
+			string folder = Path.GetDirectoryName(path);
+
+			// A relative directory of "." becomes the current directory, so later Uri calls get an
+			// absolute base.
+			if (folder == ".")
+				folder = Environment.CurrentDirectory;
+
+			return folder;
+		}
+
+		public static string RelativeToFolder(this string fullPath, string basePath)
+		{
+			Uri pathUri = new Uri(fullPath, UriKind.RelativeOrAbsolute);
+
+			if (pathUri.IsAbsoluteUri)
+			{
+				// The trailing "/" makes Uri treat the base as a folder. Without it,
+				// MakeRelativeUri would drop the last segment.
+				Uri folderUri = new Uri(basePath + "/", UriKind.Absolute);
+
+				Uri relUri = folderUri.MakeRelativeUri(pathUri);
+
+				// Unescaping turns "%20" back into spaces before the separators are swapped to the
+				// platform's.
+				return Uri.UnescapeDataString(relUri.ToString())
+					.Replace('/', Path.DirectorySeparatorChar);
+			}
+
+			return fullPath;
+		}
+
+		public static string AbsoluteFromFolder(this string relativePath, string basePath)
+		{
+			Uri pathUri = new Uri(relativePath, UriKind.RelativeOrAbsolute);
+
+			if (pathUri.IsAbsoluteUri)
+				return relativePath;
+
+			Uri folderUri = new Uri(basePath + "/", UriKind.Absolute);
+
+			Uri relUri = new Uri(folderUri, pathUri);
+
+			return relUri.LocalPath;
+		}
+	}
+}

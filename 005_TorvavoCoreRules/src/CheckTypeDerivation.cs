@@ -1,0 +1,48 @@
+namespace Torvavo.Core.Rules
+{
+    using Torvavo.Core.Introspection;
+
+    /// <summary>
+    /// Reports a change of base class between releases, but only when the old type was a class that
+    /// had a base class; nothing is reported for a class that newly gains one.
+    /// </summary>
+    public class CheckTypeDerivation: IValidateTypeRule
+    {
+        #region IValidateTypeRule Members
+
+        public void Validate (ITypeDeclaration was, ClassDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
+        {
+            var decl = was as ClassDeclaration;
+            if (decl != null && decl.IsSubclass)
+            {
+                if (isNow.IsSubclass)
+                {
+                    // Base types are compared with !=, so the result depends on how BaseType
+                    // defines equality.
+                    if (decl.BaseType != isNow.BaseType)
+                    {
+                        typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.DerivationChange, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType, isNow.BaseType)));
+                    }
+                }
+                else
+                {
+                    // The new type is no longer a subclass, so the message provider gets only the
+                    // old base type.
+                    typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.DerivationChange, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType)));
+                }
+            }
+        }
+
+        public void Validate (ITypeDeclaration was, InterfaceDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+        {
+
+        }
+
+        public void Validate (ITypeDeclaration was, EnumTypeDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
+        {
+
+        }
+
+        #endregion
+    }
+}
