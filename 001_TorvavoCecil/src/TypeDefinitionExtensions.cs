@@ -59,7 +59,7 @@ namespace Torvavo.Cecil
             {
                 foreach (var i in discovered.Interfaces)
                 {
-                    interfaceDecl.Implementing(i.ToTypeName());
+                    interfaceDecl.Implementing(i.InterfaceType.ToTypeName());
                 }
             }
             return interfaceDecl;
@@ -93,7 +93,7 @@ namespace Torvavo.Cecil
                 // through the base class.
                 foreach (var i in discovered.Interfaces)
                 {
-                    classDecl.Implementing(i.ToTypeName());
+                    classDecl.Implementing(i.InterfaceType.ToTypeName());
                 }
             }
             return classDecl;

@@ -19,8 +19,8 @@ namespace Torvavo.Console
 		private const string ProjectMetaValue = "<project file>";
 
 		/// <summary>
-		/// Arguments starting with this are switches: they are lower-cased on entry and can never
-		/// be taken as a switch value.
+		/// Arguments starting with this and holding no other are switches: they are lower-cased on
+		/// entry and can never be taken as a switch value.
 		/// </summary>
 		private const string ForwardSlash = "/";
 		/// <summary>
@@ -332,6 +332,15 @@ namespace Torvavo.Console
 		}
 
 		/// <summary>
+		///   An argument starting with '/' is a switch unless it holds a further '/', as an
+		///   absolute path such as /home/me/api does.
+		/// </summary>
+		private static bool IsSwitch(string arg)
+		{
+			return arg.StartsWith(ForwardSlash) && arg.LastIndexOf(ForwardSlash) == 0;
+		}
+
+		/// <summary>
 		///   Parses the command line.
 		/// </summary>
 		/// <param name="args">The arguments.</param>
@@ -348,7 +357,7 @@ namespace Torvavo.Console
 
 			foreach (string arg in args)
 			{
-				if (arg.StartsWith(ForwardSlash))
+				if (IsSwitch(arg))
 				{
 					// Only switches are lower-cased; values keep their case because folder names
 					// and versions are case-sensitive on some systems.
@@ -390,9 +399,9 @@ namespace Torvavo.Console
 				if (arguments.Count > 0)
 				{
 					string possibleValue = arguments.Peek();
-					// A value starting with '/', '+' or '-' cannot be passed; e.g. "/out -x"
+					// A switch, or a value starting with '+' or '-', cannot be passed; e.g. "/out -x"
 					// treats "-x" as an unknown toggle and throws.
-					if ((!possibleValue.StartsWith(ForwardSlash))
+					if ((!IsSwitch(possibleValue))
 						&& (!possibleValue.StartsWith(PlusSign))
 						&& (!possibleValue.StartsWith(DashSign)))
 					{
@@ -436,7 +445,7 @@ namespace Torvavo.Console
 						ReportFormat = ReportFormat.Html;
 						break;
 					case MarkdownSwitch:
-						ReportFormat = ReportFormat.Markdown;
+						ReportFormat = ReportFormat.Md;
 						break;
 					case MamlSwitch:
 						ReportFormat = ReportFormat.Maml;

@@ -9,6 +9,8 @@ using Torvavo.Core.Reporting;
 using log4net;
 using log4net.Core;
 
+[assembly: log4net.Config.XmlConfigurator(ConfigFile = "log4net.config")]
+
 namespace Torvavo.Console
 {
 	/// <summary>
@@ -50,6 +52,13 @@ namespace Torvavo.Console
 				return CommandLineError;
 			}
 
+			// A Debug threshold from the log4net configuration is kept; otherwise /quiet lowers
+			// output to errors only.
+			if (log4net.LogManager.GetRepository().Threshold != Level.Debug)
+			{
+				log4net.LogManager.GetRepository().Threshold = options.Quiet ? Level.Error : Level.Info;
+			}
+
 			logger.InfoFormat("{0} {1} ({2}-bit .NET {3})", 
 				name.Name,
 				name.Version,
@@ -61,13 +70,6 @@ namespace Torvavo.Console
 			logger.InfoFormat("\t[{0}] Changes", options.ReportOnChanges ? "x" : " ");
 			logger.InfoFormat("\t[{0}] Removals", options.ReportOnRemovals ? "x" : " ");
 			logger.InfoFormat("\t[{0}] Obsolete Members and Types", options.ReportOnObsolete ? "x" : " ");
-
-			// A Debug threshold from the log4net configuration is kept; otherwise /quiet lowers
-			// output to errors only.
-			if (log4net.LogManager.GetRepository().Threshold != Level.Debug)
-			{
-				log4net.LogManager.GetRepository().Threshold = options.Quiet ? Level.Error : Level.Info;
-			}
 
 			// find the rule plugins
 			IRulePluginFinder ruleFinder = new RulePluginReflectionFinder(Path.GetDirectoryName(
@@ -83,6 +85,7 @@ namespace Torvavo.Console
 			if (!string.IsNullOrEmpty(options.ProjectFile))
 			{
 				project = projectBuilder.CreateFromFile(options.ProjectFile);
+				projectBuilder.FixProjectStyling(project);
 			}
 			else
 			{

@@ -21,7 +21,7 @@ namespace Torvavo.Core
         private List<string> files = new List<string>();
         /// <summary>
         /// Left unset, this field takes the enum's default value, so validation applies only if
-        /// that default is Enforce.
+        /// that default is EnsureExists.
         /// </summary>
         private FileSystemValidationOption fileSystemValidation;
         private string fileFilter = FileConstants.AssemblyFilter;
@@ -118,9 +118,9 @@ namespace Torvavo.Core
                     VersionName = releaseName
                 };
 
-            // Under Enforce, missing folders are skipped silently. Otherwise a missing folder
+            // Under EnsureExists, missing folders are skipped silently. Otherwise a missing folder
             // reaches GetFiles and throws.
-            foreach (string folder in folders.Where(x => fileSystemValidation == FileSystemValidationOption.Enforce ? Directory.Exists(x) : true))
+            foreach (string folder in folders.Where(x => fileSystemValidation == FileSystemValidationOption.EnsureExists ? Directory.Exists(x) : true))
             {
                 DirectoryInfo directory = new DirectoryInfo(folder);
                 // GetFiles is top-level only; subfolders are not searched.
@@ -134,7 +134,7 @@ namespace Torvavo.Core
 
             // Explicit files are added after folder files. A file that is both listed and inside a
             // scanned folder is added twice.
-            foreach (string file in files.Where(x => fileSystemValidation == FileSystemValidationOption.Enforce ? File.Exists(x) : true))
+            foreach (string file in files.Where(x => fileSystemValidation == FileSystemValidationOption.EnsureExists ? File.Exists(x) : true))
             {
                 release.Add(CreateAssembly(new FileInfo(file), fileSystemValidation));
             }
@@ -146,11 +146,11 @@ namespace Torvavo.Core
         {
             string path = info.FullName;
             System.DateTime dt = info.CreationTimeUtc;
-            // Without Enforce, the size is 0 and the checksum is empty, so the file need not exist
+            // Without EnsureExists, the size is 0 and the checksum is empty, so the file need not exist
             // or be readable.
-            long fs = validation == FileSystemValidationOption.Enforce ? info.Length : 0; 
-            // A checksum is computed only under Enforce, which means reading the entire file.
-            string checksum = validation == FileSystemValidationOption.Enforce ? CreateChecksum(info.FullName) : string.Empty;
+            long fs = validation == FileSystemValidationOption.EnsureExists ? info.Length : 0; 
+            // A checksum is computed only under EnsureExists, which means reading the entire file.
+            string checksum = validation == FileSystemValidationOption.EnsureExists ? CreateChecksum(info.FullName) : string.Empty;
             return new ProductAssembly(path, dt, fs, checksum);
         }
 

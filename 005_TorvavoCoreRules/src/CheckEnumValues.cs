@@ -89,7 +89,7 @@ namespace Torvavo.Core.Rules
 				additions = isNow.AllowedValues.Except(enumWas.AllowedValues, new CompareEnumByTextAndValue());
 				if (additions != null && additions.Any())
 					foreach (EnumValue a in additions)
-						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.AddedValue, a));
+						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueAdded, a));
 			}
 
 			IEnumerable<EnumValue> removals = null;
@@ -99,7 +99,7 @@ namespace Torvavo.Core.Rules
 				removals = enumWas.AllowedValues.Except(isNow.AllowedValues, new CompareEnumByTextAndValue());
 				if (removals != null && removals.Any())
 					foreach (EnumValue e in removals)
-						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.RemovedValue, e));
+						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueRemoved, e));
 			}
 
 			// Runs only when both additions and removals were computed, which needs
@@ -107,16 +107,16 @@ namespace Torvavo.Core.Rules
 			if (project.ReportOnChanges && additions != null && additions.Any() && removals != null && removals.Any())
 			{
 				// Tell us about changed values (value moved in the list).
-				IEnumerable<EnumValue> valuesChanged = additions.Except(removals, new CompareEnumByText());
+				IEnumerable<EnumValue> valuesChanged = additions.Intersect(removals, new CompareEnumByText());
 				if (valuesChanged.Any())
 					foreach (EnumValue c in valuesChanged)
-						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.AddedValue, c));
+						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueAdded, c));
 
 				// Tell us about changed values (value moved in the list).
-				IEnumerable<EnumValue> valuesRemoved = removals.Except(additions, new CompareEnumByText());
+				IEnumerable<EnumValue> valuesRemoved = removals.Intersect(additions, new CompareEnumByText());
 				if (valuesRemoved.Any())
 					foreach (EnumValue r in valuesRemoved)
-						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.RemovedValue, r));
+						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueRemoved, r));
 			}
 		}
 

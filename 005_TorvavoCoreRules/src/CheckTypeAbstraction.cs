@@ -36,7 +36,7 @@ namespace Torvavo.Core.Rules
 
 			if (oldClass != null && !oldClass.IsAbstract && isNow.IsAbstract)
 			{
-				typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ClassNowAbstract, isNow, new AbstractClassMessageProvider(isNow.TypeName)));
+				typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.TypeAbstract, isNow, new AbstractClassMessageProvider(isNow.TypeName)));
 			}
 		}
 

@@ -21,14 +21,14 @@ namespace Torvavo.Core.Rules
                     // defines equality.
                     if (decl.BaseType != isNow.BaseType)
                     {
-                        typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.DerivationChange, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType, isNow.BaseType)));
+                        typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType, isNow.BaseType)));
                     }
                 }
                 else
                 {
                     // The new type is no longer a subclass, so the message provider gets only the
                     // old base type.
-                    typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.DerivationChange, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType)));
+                    typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType)));
                 }
             }
         }

@@ -51,7 +51,7 @@ namespace Torvavo.Core.Rules
 							// defines equality.
 							if (wasField != null && isField != null)
 								if (wasField.TypeName != isField.TypeName)
-									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.FieldChangedType, wasField, isField, string.Format("Field changed type from {0} to {1}", wasField.TypeName, isField.TypeName)));
+									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.FieldChanged, wasField, isField, string.Format("Field changed type from {0} to {1}", wasField.TypeName, isField.TypeName)));
 						}
 					}
 				}

@@ -55,7 +55,7 @@ namespace Torvavo.Core.Rules
                 {
                     foreach (TypeName name in removed)
                     {
-                        typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.InterfaceRemoved, name, "Interface removed"));
+                        typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.TypeInterfaceRemoved, name, "Interface removed"));
                     }
                 }
             }
@@ -67,7 +67,7 @@ namespace Torvavo.Core.Rules
                 {
                     foreach (TypeName name in additions)
                     {
-                        typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.InterfaceAdded, name, "Interface added"));
+                        typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.TypeInterfaceAdded, name, "Interface added"));
                     }
                 }
             }

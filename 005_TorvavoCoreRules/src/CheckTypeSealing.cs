@@ -21,7 +21,7 @@ namespace Torvavo.Core.Rules
             var first = was as ClassDeclaration;
             if (first != null && first.IsSealed == false && isNow.IsSealed)
             {
-                typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.Sealing, isNow, "Class is now marked as sealed"));
+                typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.TypeSealed, isNow, "Class is now marked as sealed"));
             }
         }
 

@@ -39,7 +39,7 @@ namespace Torvavo.Core.Rules
             // Taxonomy values.
             if (!was.MatchesType(isNow))
             {
-                typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.Taxonomy, isNow.TypeName, String.Format("Type was {0} is now {1}",was.Taxonomy, isNow.Taxonomy)));
+                typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.TypeTaxonomy, isNow.TypeName, String.Format("Type was {0} is now {1}",was.Taxonomy, isNow.Taxonomy)));
             }
         }
     }

@@ -57,11 +57,11 @@ namespace Torvavo.Core.Introspection {
         #region ILooselyMatch<FieldDeclaration> Members
 
         /// <summary>
-        /// Uses the same ordinal text comparison as ExactMatchFor, so loose and exact matches agree
-        /// for fields.
+        /// Ordinal comparison of the names only, so a field whose type changed still matches its
+        /// earlier self.
         /// </summary>
         public bool LooseMatchFor( FieldDeclaration other ) {
-            return string.Compare( this.ToString(), other.ToString(), StringComparison.Ordinal ) == 0;
+            return string.Compare( this.Name, other.Name, StringComparison.Ordinal ) == 0;
         }
 
         #endregion

@@ -36,8 +36,11 @@ namespace Torvavo.Core.Introspection {
 			FormalParameters.Add( formalParameter );
 		}
   
+    /// <summary>
+    /// The parameter types in order, e.g. "Int32,String"; the method's name is not part of it.
+    /// </summary>
     public override string ToString() {
-      return String.Empty;
+      return String.Join( ",", FormalParameters );
     }
 
     public bool ExactMatchFor( Signature other ) {

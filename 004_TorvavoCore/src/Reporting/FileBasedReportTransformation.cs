@@ -1,7 +1,6 @@
 namespace Torvavo.Core.Reporting
 {
     using System.IO;
-    using Torvavo.Core.XmlExtensions;
     /// <summary>
     /// Applies XSLT transformations to an object graph to produce a report.
     /// </summary>

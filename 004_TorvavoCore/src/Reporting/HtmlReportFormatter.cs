@@ -1,7 +1,6 @@
 namespace Torvavo.Core.Reporting
 {
     using System;
-    using Torvavo.Core.XmlExtensions;
     public class HtmlReportFormatter : IReportFormatter
     {
         public string HeadContent { get; set; }

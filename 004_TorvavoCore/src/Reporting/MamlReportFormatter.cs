@@ -1,7 +1,6 @@
 namespace Torvavo.Core.Reporting
 {
     using System;
-    using Torvavo.Core.XmlExtensions;
     public class MamlReportFormatter : IReportFormatter
     {
         public string Extension

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Torvavo.Core.Sandcastle;
 
 namespace Torvavo.Core.Reporting
 {

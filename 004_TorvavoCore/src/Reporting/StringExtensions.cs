@@ -6,14 +6,14 @@ namespace Torvavo.Core.Reporting
     public static class StringExtensions
     {
         /// <summary>
-        /// Removes every character that is invalid in a file name. For example, "List&lt;T&gt;"
-        /// becomes "ListT".
+        /// Removes every character that is invalid in a file name, and the angle brackets that
+        /// Windows forbids, on every system. For example, "List&lt;T&gt;" becomes "ListT".
         /// </summary>
         public static string ToSafeFileName(this string fileName)
         {
             // Regex.Escape keeps characters such as '\' from being read as regex syntax inside the
             // character class.
-            string regexSearch = string.Format("[{0}]", Regex.Escape(new string(Path.GetInvalidFileNameChars())));
+            string regexSearch = string.Format("[{0}]", Regex.Escape(new string(Path.GetInvalidFileNameChars()) + "<>"));
 
             Regex regex = new Regex(
                 regexSearch, 

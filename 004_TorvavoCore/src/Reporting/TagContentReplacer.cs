@@ -44,12 +44,13 @@ namespace Torvavo.Core.Reporting
                     // find <tag>
 					var tagClose = wholeContent.IndexOf(">", start);
 					tagDeclaration = wholeContent.Substring(start, tagClose - start);
+					endTag += this.EndTag.Length;
                 }
 
                 var result = new StringBuilder();
 
                 result.Append(wholeContent.Substring(0, start));
-                // For a tag with a closing element, the appended tail begins at the old closing
+                // For a tag with a closing element, the appended tail begins after the old closing
                 // tag, so the old body is dropped and the new content is written in its place.
                 result.Append(tagDeclaration + ">");
 

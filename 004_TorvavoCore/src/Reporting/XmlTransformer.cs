@@ -45,8 +45,7 @@ namespace Torvavo.Core.Reporting
 					using (XmlWriter output = XmlWriter.Create(writer, settings))
 					{
 						xslt.Transform(xml, null, output);
-						// The writer is read while the XmlWriter is still open, so output may not
-						// all be flushed yet.
+						output.Flush();
 						result = writer.ToString();
 					}
 				}
