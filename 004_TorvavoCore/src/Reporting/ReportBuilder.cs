@@ -198,9 +198,9 @@ namespace Torvavo.Core.Reporting
                 // find sandcastle project
                 var fileFound = File.Exists(Project.SandcastleProject);
 
-                // A relative path that cannot be found as given is resolved again against the
-                // process's current directory.
-                if (!fileFound && !Path.IsPathRooted(Project.SandcastleProject))
+                // A relative path is resolved against the process's current directory, so the
+                // project builder works from an absolute path.
+                if (!Path.IsPathRooted(Project.SandcastleProject))
                 {
                     Project.SandcastleProject = Project.SandcastleProject.AbsoluteFromFolder(Environment.CurrentDirectory);
                     fileFound = File.Exists(Project.SandcastleProject);
@@ -215,6 +215,10 @@ namespace Torvavo.Core.Reporting
                     builder.BuildError += (s, e) => { this.OnBuildEvent("ProjectBuilder error : " + e.Message); };
 
                     builder.Build();
+                }
+                else
+                {
+                    this.OnBuildEvent(string.Format("ProjectBuilder error : Sandcastle project file does not exist at \"{0}\"", Project.SandcastleProject));
                 }
 
                 OnPostBuildComplete();

@@ -51,7 +51,9 @@ namespace Torvavo.Core.Sandcastle
 
 		public static string RelativeToFolder(this string fullPath, string basePath)
 		{
-			Uri pathUri = new Uri(fullPath, UriKind.RelativeOrAbsolute);
+			// A rooted path is an absolute URI on every system; on Unix, RelativeOrAbsolute would
+			// read "/folder/file" as relative.
+			Uri pathUri = new Uri(fullPath, Path.IsPathRooted(fullPath) ? UriKind.Absolute : UriKind.Relative);
 
 			if (pathUri.IsAbsoluteUri)
 			{
