@@ -160,6 +160,16 @@ namespace Torvavo.Tasks
                 {
                     sb.AppendFormat("/out \"{0}\" ", EscapeArgument(OutputFolder.GetMetadata("FullPath")));
                 }
+
+                if (SandcastleProject != null)
+                {
+                    sb.AppendFormat("/shfb \"{0}\" ", EscapeArgument(SandcastleProject.GetMetadata("FullPath")));
+                }
+
+                if (!String.IsNullOrEmpty(TopicId))
+                {
+                    sb.AppendFormat("/topic \"{0}\" ", EscapeArgument(TopicId));
+                }
             }
             return sb.ToString();
         }
