@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using Torvavo.Core;
+using Torvavo.Core.Introspection;
+using Xunit;
+
+namespace Torvavo.Tests
+{
+    public class IntrospectionTests
+    {
+        static TypeName Name(string fullName)
+        {
+            return new TypeName(new FullyQualifiedName(fullName));
+        }
+
+        [Fact]
+        public void TypeNamesAreEqualByNamespaceAndNameAndSortByNamespaceFirst()
+        {
+            Assert.True(Name("A.B.Type") == new TypeName(new Namespace("A.B"), new Name("Type")));
+            Assert.Equal(Name("A.B.Type").GetHashCode(), Name("A.B.Type").GetHashCode());
+            Assert.False(Name("A.Type") == Name("B.Type"));
+            Assert.False(Name("A.Type").Equals(Name("A.type")));
+
+            var sorted = new[] { Name("B.A"), Name("A.Z"), Name("Top"), Name("A.B") }.OrderBy(x => x).Select(x => x.ToString());
+            Assert.Equal(new[] { "Top", "A.B", "A.Z", "B.A" }, sorted);
+            Assert.True(Name("A.B").CompareTo(null) > 0);
+        }
+
+        [Fact]
+        public void SystemTypesAreWrittenByTheirKeyword()
+        {
+            Assert.Equal("int", Name("System.Int32").ToCode().Single().Value);
+            Assert.Equal("Guid", Name("System.Guid").ToCode().Single().Value);
+            Assert.Equal("Int32", Name("Other.Int32").ToCode().Single().Value);
+        }
+
+        [Fact]
+        public void AssembliesGiveTheirCommonAndDifferingTypesSortedByName()
+        {
+            var first = new IntrospectedAssembly("Lib.dll", new Version(1, 0));
+            var second = new IntrospectedAssembly("Lib.dll", new Version(2, 0));
+            first.Add(new ClassDeclaration(Name("N.Kept"), new ObsoleteMarker()));
+            first.Add(new ClassDeclaration(Name("N.Gone"), new ObsoleteMarker()));
+            first.Add(new EnumTypeDeclaration(Name("N.Colour"), new ObsoleteMarker()));
+            second.Add(new InterfaceDeclaration(Name("N.Colour"), new ObsoleteMarker()));
+            second.Add(new ClassDeclaration(Name("N.Kept"), new ObsoleteMarker()));
+            second.Add(new ClassDeclaration(Name("N.New"), new ObsoleteMarker()));
+
+            Assert.Equal(new[] { Name("N.Colour"), Name("N.Kept") }, second.TypesInCommonWith(first));
+            Assert.Equal(new[] { Name("N.New") }, second.TypeDifferencesFrom(first));
+            Assert.Equal(new[] { Name("N.Gone") }, first.TypeDifferencesFrom(second));
+            Assert.False(first.Lookup(Name("N.Colour")).MatchesType(second.Lookup(Name("N.Colour"))));
+            Assert.Null(second.Lookup(Name("N.Gone")));
+        }
+
+        [Fact]
+        public void ChurnIsTheChangedTypesOutOfAllTypesCounted()
+        {
+            Assert.Equal(0, new ChurnCalculator().Calculate());
+
+            var calculator = new ChurnCalculator();
+            calculator.IncrementAdded(1);
+            calculator.IncrementRemoved(1);
+            calculator.IncrementChanged(2);
+            calculator.IncrementTotal(40 + 40);
+            Assert.Equal(5, calculator.Calculate());
+
+            var first = new IntrospectedAssembly("Lib.dll", new Version(1, 0));
+            first.Add(new ClassDeclaration(Name("N.A"), new ObsoleteMarker()));
+            var difference = new AssemblyDifference();
+            difference.Added(Name("N.B"));
+            Assert.Equal(50, new ChurnCalculator(first, first, difference).Calculate());
+        }
+
+        [Fact]
+        public void EachReportHasItsOwnGuidAndAGivenTopicIdIsKeptAsItIs()
+        {
+            var one = new TypeDifference();
+            var two = new TypeDifference();
+
+            Guid guid;
+            Assert.True(Guid.TryParse(one.Identifier, out guid));
+            Assert.NotEqual(one.Identifier, two.Identifier);
+            Assert.Equal("not-a-guid", new ProductReleaseDifference { Identifier = "not-a-guid" }.Identifier);
+        }
+    }
+}
