@@ -18,7 +18,7 @@ namespace Torvavo.Tests
             string output;
             Assert.Equal(0, ConsoleRun.Run(out output, ConsoleRun.SampleArgs(folder, "/xml")));
 
-            XElement summary = XDocument.Parse(File.ReadAllText(Path.Combine(folder, "Sample.xml"))).Root;
+            XElement summary = XDocument.Load(Path.Combine(folder, "Sample.xml")).Root;
             Assert.Equal("Sample.dll", summary.Element("ChangedAssemblies").Element("Assembly").Attribute("Name").Value);
             XElement assembly = XDocument.Parse(File.ReadAllText(Path.Combine(folder, "Sample.dll.xml"))).Root;
             Assert.Equal(summary.Attribute("ID").Value, assembly.Attribute("SummaryID").Value);

@@ -20,7 +20,9 @@ namespace Torvavo.Core.Reporting
         {
             try
             {
-                output.Execute(flattenable.ToXml());
+                // ToXml's text comes from a StringWriter and so declares utf-16, while the report
+                // file is written as UTF-8.
+                output.Execute(flattenable.ToXml().Replace("<?xml version=\"1.0\" encoding=\"utf-16\"?>", "<?xml version=\"1.0\" encoding=\"utf-8\"?>"));
             }
             catch(Exception ex)
             {
