@@ -12,15 +12,10 @@ namespace Torvavo.Core
     public class SourceCode : Collection<SourceCodeTag>, IXmlSerializable
     {
         /// <summary>
-        /// Appends the tags of another piece of code; a null piece adds nothing.
+        /// Appends the tags of another piece of code.
         /// </summary>
         public void Add(SourceCode code)
         {
-            if (code == null)
-            {
-                return;
-            }
-
             foreach (SourceCodeTag tag in code)
             {
                 Add(tag);
