@@ -32,6 +32,11 @@ namespace Torvavo.Core.Rules
 		/// </summary>
 		public void Validate(ITypeDeclaration was, ClassDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
 		{
+			if (!project.ReportOnChanges)
+			{
+				return;
+			}
+
 			ClassDeclaration oldClass = was as ClassDeclaration;
 
 			if (oldClass != null && !oldClass.IsAbstract && isNow.IsAbstract)

@@ -12,6 +12,10 @@ namespace Torvavo.Core.Rules
 
         public void Validate (ITypeDeclaration was, ClassDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
         {
+            if ( !project.ReportOnChanges)
+            {
+                return;
+            }
             var decl = was as ClassDeclaration;
             if (decl != null && decl.IsSubclass)
             {

@@ -55,7 +55,7 @@ namespace Torvavo.Tests
             string folder = ConsoleRun.NewFolder();
 
             string output;
-            ConsoleRun.Run(out output, ConsoleRun.SampleArgs(folder, "/html"));
+            ConsoleRun.Run(out output, ConsoleRun.SampleArgs(folder));
 
             string page = File.ReadAllText(Path.Combine(folder, "Fields.html"));
             Assert.Contains(".kw { color: #00f;", page);

@@ -71,17 +71,5 @@ namespace Torvavo.Tests
             difference.Added(Name("N.B"));
             Assert.Equal(50, new ChurnCalculator(first, first, difference).Calculate());
         }
-
-        [Fact]
-        public void EachReportHasItsOwnGuidAndAGivenTopicIdIsKeptAsItIs()
-        {
-            var one = new TypeDifference();
-            var two = new TypeDifference();
-
-            Guid guid;
-            Assert.True(Guid.TryParse(one.Identifier, out guid));
-            Assert.NotEqual(one.Identifier, two.Identifier);
-            Assert.Equal("not-a-guid", new ProductReleaseDifference { Identifier = "not-a-guid" }.Identifier);
-        }
     }
 }

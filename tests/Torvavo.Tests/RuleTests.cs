@@ -142,6 +142,16 @@ namespace Torvavo.Tests
             Assert.Empty(Changes(quiet, "Fields", "FieldsObsolete"));
             Assert.Single(Changes(quiet, "Fields", "FieldsChanged"));
             Assert.False(File.Exists(Path.Combine(quiet, "Methods.xml")));
+
+            string noChanges = ConsoleRun.NewFolder();
+            ConsoleRun.Run(out output, ConsoleRun.SampleArgs(noChanges, "/xml", "-c"));
+
+            Assert.Empty(Changes(noChanges, "Fields", "FieldsChanged"));
+            Assert.Empty(Changes(noChanges, "Properties", "PropertiesChanged"));
+            Assert.False(File.Exists(Path.Combine(noChanges, "ChangesBase.xml")));
+            Assert.False(File.Exists(Path.Combine(noChanges, "BecomesAbstract.xml")));
+            Assert.Equal(new[] { "long Retyped : ", "int Fresh : " }, Changes(noChanges, "Fields", "FieldsAdded"));
+            Assert.Equal(new[] { "int Dropped : ", "int Retyped : " }, Changes(noChanges, "Fields", "FieldsRemoved"));
         }
     }
 }

@@ -67,6 +67,13 @@ namespace Torvavo.Tests
             Assert.Contains("<Content Include=\"Fields.aml\" />", project);
             Assert.True(File.Exists(Path.Combine(folder, "Help.shfbproj.bak")));
             Assert.True(File.Exists(Path.Combine(folder, "Help.content.bak")));
+
+            Assert.Equal(0, RunIn(folder, out output, TopicId));
+
+            var content = XDocument.Load(Path.Combine(folder, "Help.shfbproj")).Descendants()
+                .Where(e => e.Name.LocalName == "Content").Select(e => e.Attribute("Include").Value).ToList();
+            Assert.Contains("Fields.aml", content);
+            Assert.Equal(content.Distinct(), content);
         }
 
         [Fact]

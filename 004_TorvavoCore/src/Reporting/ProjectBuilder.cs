@@ -112,14 +112,16 @@ namespace Torvavo.Core.Reporting
 
                 newReportOutputPath = Path.Combine(layoutFolder, reportFileName);
 
-                // The copy overwrites any file of the same name, and two reports with the same
-                // file name end up in one target file.
-                File.Copy(index.Path, newReportOutputPath, true);
-
                 files.Add(new ReportIndex(){Guid = index.Guid, Path = newReportOutputPath, Title = index.Title});
             }
 
             p.ReplaceContent(this.TopicId, files);
+
+            // The pages are copied only after the old entries, known by the ids of the pages still on
+            // disk, are removed. The copy overwrites any file of the same name, and two reports with
+            // the same file name end up in one target file.
+            for (int i = 0; i < files.Count; i++)
+                File.Copy(this.ReportOutput[i].Path, files[i].Path, true);
 
             p.SaveTo(fullProjectPath);
 		}
