@@ -100,13 +100,15 @@ namespace Torvavo.Cecil
         }
         static void PopulateEvents(this TypeDefinition discovered, ReferenceTypeDeclaration publicType)
         {
-            // Events are added without a visibility check, so non-public events are recorded as
-            // well.
+            // An event is recorded when its add accessor is visible to callers or derived types.
             if (discovered.HasEvents)
             {
                 foreach (var e in discovered.Events)
                 {
-                    publicType.Add(e.ToEventDeclaration());
+                    if (e.AddMethod.IsIncluded())
+                    {
+                        publicType.Add(e.ToEventDeclaration());
+                    }
                 }
             }
         }

@@ -145,12 +145,18 @@ namespace Torvavo.Codeplex.Tasks
 
             // Tabs become spaces first so the two double-space passes below also shrink them. Each
             // pass turns every run of n spaces into about n/2, so two passes cut a run of 4 to 1
-            // but a run of 8 only to 2. Code blocks are affected too.
-            builder.Replace("\t", " ");
-            builder.Replace("  ", " ");
-            builder.Replace("  ", " ");
+            // but a run of 8 only to 2. Lines from a code marker to the next keep their spaces.
+            string[] lines = builder.ToString().Split('\n');
+            bool inCode = false;
+            for (int i = 0; i < lines.Length; i++)
+            {
+                if (lines[i].Contains("{code:"))
+                    inCode = !inCode;
+                else if (!inCode)
+                    lines[i] = lines[i].Replace("\t", " ").Replace("  ", " ").Replace("  ", " ");
+            }
 
-            return builder.ToString();
+            return string.Join("\n", lines);
         }
 
         /// <summary>
@@ -190,8 +196,7 @@ namespace Torvavo.Codeplex.Tasks
             //text
             if (node.NodeType == XmlNodeType.Text || node.NodeType == XmlNodeType.CDATA)
             {
-                // Trimming drops the whitespace between inline pieces, so text next to a link or
-                // an element is joined with no space, as in "see[Welcome|Welcome] ".
+                // Text at the top of the document has no inline neighbours, so it is trimmed.
                 string text = node.Value.Trim();
                 builder.Append(text);
 
@@ -203,11 +208,17 @@ namespace Torvavo.Codeplex.Tasks
                     //text
                     if (child.NodeType == XmlNodeType.Text || child.NodeType == XmlNodeType.CDATA)
                     {
-                        string text = child.Value.Trim();
+                        // Code keeps its indentation. Other text keeps a space where it meets an
+                        // inline element such as a link or command.
+                        string text = node.Name == CodeNodeName ? child.Value.TrimStart('\r', '\n').TrimEnd() : child.Value.Trim();
+                        if (node.Name != CodeNodeName && child.PreviousSibling != null && child.Value != child.Value.TrimStart())
+                            text = " " + text;
+                        if (node.Name != CodeNodeName && child.NextSibling != null && child.Value != child.Value.TrimEnd())
+                            text += " ";
                         builder.Append(text);
 
                     }
-                    else
+                    else if (child.NodeType != XmlNodeType.Comment)
                     {
                         switch (child.Name)
                         {

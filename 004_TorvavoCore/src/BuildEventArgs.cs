@@ -3,9 +3,9 @@ using System;
 namespace Torvavo.Core
 {
     /// <summary>
-    /// A message from a build step.
+    /// A message from a build step; a handler may cancel the build.
     /// </summary>
-    public class BuildEventArgs : EventArgs
+    public class BuildEventArgs : CancelBuildEventArgs
     {
         public BuildEventArgs(string message)
         {

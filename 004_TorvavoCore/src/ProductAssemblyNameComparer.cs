@@ -18,10 +18,9 @@ namespace Torvavo.Core
 
         public int GetHashCode(ProductAssembly obj)
         {
-            // This hash is case-sensitive while Equals is not, so names differing only in case
-            // hash differently. LINQ set operations such as Intersect and Except then may not
-            // treat those names as equal.
-            return obj.Name.GetHashCode();
+            // Ignores case as Equals does, so Intersect and Except match names differing only in
+            // case.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(obj.Name);
         }
     }
 }

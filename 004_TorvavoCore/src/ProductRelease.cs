@@ -97,9 +97,9 @@ namespace Torvavo.Core
         /// <returns></returns>
         public ProductAssembly AssemblyMatching(ProductAssembly info)
         {
-            // Unlike the set operations below, this match is exact and case-sensitive. It returns
-            // null when no name matches exactly.
-            return AllAssemblies.FirstOrDefault(x => x.Name == info.Name);
+            // Like the set operations below, this match ignores case. It returns null when no
+            // name matches.
+            return AllAssemblies.FirstOrDefault(x => new ProductAssemblyNameComparer().Equals(x, info));
         }
 
         /// <summary>
@@ -186,8 +186,6 @@ namespace Torvavo.Core
 
             foreach (ProductAssembly common in CommonAssemblies(other))
             {
-                // AssemblyMatching is case-sensitive, so a name that matched here only by ignoring
-                // case can come back null on either side.
                 ProductAssembly oldAssembly = other.AssemblyMatching(common);
                 ProductAssembly newAssembly = this.AssemblyMatching(common);
 

@@ -96,18 +96,19 @@ namespace Torvavo.Core
         {
             get
             {
-                // Returning null when empty, together with IsNullable = false, makes the
-                // serializer leave out the whole element instead of writing an empty one.
-                if (added.Any())
-                {
-                    // This returns a wrapper over the live list. There is no setter, so
-                    // deserialization can only fill it through this wrapper when the list is
-                    // non-empty.
-                    return new Collection<ProductAssembly>(added);
-                }
-
-                return null;
+                // This returns a wrapper over the live list. There is no setter, so
+                // deserialization fills the list through this wrapper.
+                return new Collection<ProductAssembly>(added);
             }
+        }
+
+        /// <summary>
+        /// The serializer leaves out the whole element, instead of writing an empty one, when no
+        /// assembly was added; the same holds for changed and removed assemblies.
+        /// </summary>
+        public bool ShouldSerializeAddedAssemblies()
+        {
+            return added.Any();
         }
 
         /// <summary>
@@ -119,15 +120,13 @@ namespace Torvavo.Core
         {
             get
             {
-                // The same null-when-empty rule applies, so ChangedAssemblies appears in the XML
-                // only when something changed.
-                if (changed.Any())
-                {
-                    return new Collection<ProductAssembly>(changed);
-                }
-
-                return null;
+                return new Collection<ProductAssembly>(changed);
             }
+        }
+
+        public bool ShouldSerializeChangedAssemblies()
+        {
+            return changed.Any();
         }
 
         /// <summary>
@@ -139,14 +138,13 @@ namespace Torvavo.Core
         {
             get
             {
-                // The same null-when-empty rule applies to removed assemblies.
-                if (removed.Any())
-                {
-                    return new Collection<ProductAssembly>(removed);
-                }
-
-                return null;
+                return new Collection<ProductAssembly>(removed);
             }
+        }
+
+        public bool ShouldSerializeRemovedAssemblies()
+        {
+            return removed.Any();
         }
 
         /// <summary>

@@ -66,8 +66,7 @@ namespace Torvavo.Core
 
         public void SaveTo(TextWriter writer)
         {
-            // This serializer is built for SourceCode, not for this type.
-            XmlSerializer x = new XmlSerializer(typeof (SourceCode));
+            XmlSerializer x = new XmlSerializer(GetType());
             x.Serialize(writer, this);
         }
 

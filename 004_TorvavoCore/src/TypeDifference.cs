@@ -814,7 +814,7 @@ namespace Torvavo.Core {
 
 
     /// <summary>
-    /// Only removed and added values are reported. This region has no obsolete or changed arrays.
+    /// Removed, added and changed values are reported. This region has no obsolete array.
     /// </summary>
     [XmlArrayItem( typeof( UnaryTypeChange ) )]
     [XmlArray( "ValuesRemoved", IsNullable = false )]
@@ -842,6 +842,23 @@ namespace Torvavo.Core {
 
         List<UnaryTypeChange> accumulated = new List<UnaryTypeChange>(
           AllChangesFor( TypeChangeReason.ValueAdded ).Cast<UnaryTypeChange>() );
+
+        if ( !accumulated.Any() ) return null;
+
+        return accumulated;
+      }
+    }
+
+
+    [XmlArrayItem( typeof( UnaryTypeChange ) )]
+    [XmlArray( "ValuesChanged", IsNullable = false )]
+    public List<UnaryTypeChange> ValuesChanged
+    {
+      get
+      {
+
+        List<UnaryTypeChange> accumulated = new List<UnaryTypeChange>(
+          AllChangesFor( TypeChangeReason.ValueChanged ).Cast<UnaryTypeChange>() );
 
         if ( !accumulated.Any() ) return null;
 

@@ -40,8 +40,8 @@ namespace Torvavo.Core
 
         /// <summary>
         /// Angle brackets are removed from the generic name, e.g. List&lt;T&gt; reads as ListT. The
-        /// setter writes TypeName unchanged, so a serialisation round trip stores the stripped
-        /// form.
+        /// setter fills TypeName only when it has none, so a serialisation round trip keeps the
+        /// original name.
         /// </summary>
         [XmlAttribute("SafeName")]
         public string SafeName
@@ -53,7 +53,8 @@ namespace Torvavo.Core
 
             set
             {
-                TypeName = value;
+                if (TypeName == null)
+                    TypeName = value;
             }
         }
     }

@@ -19,19 +19,19 @@ namespace Torvavo.Core.Rules
 					// defines equality.
 					if (first.BaseType != second.BaseType)
 					{
-						String.Format(
+						typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, first.BaseType, second.BaseType, String.Format(
 							"{0} has changed inheritance from {1} to {2}",
 							first.TypeName.Name,
 							first.BaseType.Name,
-							second.BaseType.Name);
+							second.BaseType.Name)));
 					}
 				}
 				else
 				{
-					String.Format(
+					typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, first.BaseType, null, String.Format(
 						"{0} is no longer derived from {1}",
 						first.TypeName.Name,
-						first.BaseType.Name);
+						first.BaseType.Name)));
 				}
 			}
 		}

@@ -18,9 +18,8 @@ namespace Torvavo.Core.Rules
 
 		public int GetHashCode(EnumValue obj)
 		{
-			// Hashes ToString rather than Name, so members differing only in name case can land in
-			// different buckets and be treated as unequal by Except.
-			return (obj.ToString().GetHashCode() ^ obj.Value.GetHashCode());
+			// The name is hashed ignoring case, as Equals compares it.
+			return (StringComparer.OrdinalIgnoreCase.GetHashCode(obj.Name) ^ obj.Value.GetHashCode());
 		}
 	}
 
@@ -33,9 +32,8 @@ namespace Torvavo.Core.Rules
 
 		public int GetHashCode(EnumValue obj)
 		{
-			// Name is hashed case-sensitively while Equals ignores case, so "Red" and "RED" may
-			// not be matched.
-			return (obj.Name.GetHashCode());
+			// Name is hashed ignoring case, as Equals compares it, so "Red" and "RED" match.
+			return (StringComparer.OrdinalIgnoreCase.GetHashCode(obj.Name));
 		}
 	}
 
@@ -65,7 +63,7 @@ namespace Torvavo.Core.Rules
 
 		/// <summary>
 		/// Reports enum members added or removed between releases, and with ReportOnChanges also
-		/// reports renumbered members a second time.
+		/// reports renumbered members as changed, with their new and their old value.
 		/// </summary>
 		public void Validate(ITypeDeclaration was, EnumTypeDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
 		{
@@ -110,13 +108,13 @@ namespace Torvavo.Core.Rules
 				IEnumerable<EnumValue> valuesChanged = additions.Intersect(removals, new CompareEnumByText());
 				if (valuesChanged.Any())
 					foreach (EnumValue c in valuesChanged)
-						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueAdded, c));
+						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueChanged, c, "New value"));
 
 				// Tell us about changed values (value moved in the list).
 				IEnumerable<EnumValue> valuesRemoved = removals.Intersect(additions, new CompareEnumByText());
 				if (valuesRemoved.Any())
 					foreach (EnumValue r in valuesRemoved)
-						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueRemoved, r));
+						typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.ValueChanged, r, "Old value"));
 			}
 		}
 

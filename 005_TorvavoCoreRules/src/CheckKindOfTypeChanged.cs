@@ -5,6 +5,21 @@ namespace Torvavo.Core.Rules
 {
 	public class CheckKindOfTypeChanged : IValidateTypeRule
 	{
+		public void Validate(ITypeDeclaration first, ClassDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+		{
+			Validate(first, second, typeDifference);
+		}
+
+		public void Validate(ITypeDeclaration first, InterfaceDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+		{
+			Validate(first, second, typeDifference);
+		}
+
+		public void Validate(ITypeDeclaration first, EnumTypeDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+		{
+			Validate(first, second, typeDifference);
+		}
+
 		/// <summary>
 		/// The whole check depends on MatchesType; type names are not compared here.
 		/// </summary>
@@ -12,9 +27,9 @@ namespace Torvavo.Core.Rules
 		{
 			if (!first.MatchesType(second))
 			{
-				String.Format(
+				typeDifference.IdentifiedChange(TypeChangeReason.TypeTaxonomy, second.TypeName, String.Format(
 					"{0} has changed type",
-					first.TypeName.Name);
+					first.TypeName.Name));
 			}
 		}
 	}

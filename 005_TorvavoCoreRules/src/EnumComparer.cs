@@ -15,7 +15,8 @@ namespace Torvavo.Core.Rules
 
         public int GetHashCode(EnumValue obj)
         {
-            return obj.ToString().GetHashCode();
+            // Ignores case as Equals does.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(obj.Name);
         }
     }
 }

@@ -104,8 +104,9 @@ namespace Torvavo.Tasks
         // return the full path to the tool
         protected override string GenerateFullPathToTool()
         {
-            // The tool is looked for only in ToolPath, joined with the fixed exe name.
-            return Path.Combine(ToolPath, ToolName);
+            // The tool is looked for in ToolPath, joined with the fixed exe name; without a ToolPath
+            // the bare name is left to the system's search path.
+            return Path.Combine(ToolPath ?? string.Empty, ToolName);
         }
 
         // build our command line arguments

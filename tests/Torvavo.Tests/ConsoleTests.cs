@@ -27,6 +27,22 @@ namespace Torvavo.Tests
             Assert.Contains("Analysing assembly Sample.dll", output);
         }
 
+        [Fact]
+        public void AnAssemblyWhoseNameDiffersOnlyInCaseIsCompared()
+        {
+            string folder = ConsoleRun.NewFolder();
+            Directory.CreateDirectory(Path.Combine(folder, "to"));
+            File.Copy(Path.Combine(ConsoleRun.To, "Sample.dll"), Path.Combine(folder, "to", "SAMPLE.dll"));
+
+            string output;
+            Assert.Equal(0, ConsoleRun.Run(out output, "/name", "Sample", "/from", "1.0", "/from-folder", ConsoleRun.From,
+                "/to", "2.0", "/to-folder", Path.Combine(folder, "to"), "/out", Path.Combine(folder, "out"), "/xml"));
+
+            XElement summary = XDocument.Load(Path.Combine(folder, "out", "Sample.xml")).Root;
+            Assert.Null(summary.Element("AddedAssemblies"));
+            Assert.Equal("SAMPLE.dll", summary.Element("ChangedAssemblies").Element("Assembly").Attribute("Name").Value);
+        }
+
         [Theory]
         [InlineData("/html", ".html", "<a href=\"Sample.dll.html\">", "<a href=\"Fields.html\">", "FieldsRemoved")]
         [InlineData("/md", ".md", "[Sample.dll](Sample.dll.md)", "[Sample.Fields](Fields.md)", "## FieldsRemoved")]

@@ -1,11 +1,22 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using Torvavo.Cecil;
 using Torvavo.Core;
 using Torvavo.Core.Introspection;
 using Xunit;
 
 namespace Torvavo.Tests
 {
+    public class Surface : List<int>
+    {
+        public event EventHandler Seen;
+        internal event EventHandler Hidden;
+    }
+
     public class IntrospectionTests
     {
         static TypeName Name(string fullName)
@@ -70,6 +81,44 @@ namespace Torvavo.Tests
             var difference = new AssemblyDifference();
             difference.Added(Name("N.B"));
             Assert.Equal(50, new ChurnCalculator(first, first, difference).Calculate());
+        }
+
+        static T ReadBack<T>(string xml)
+        {
+            return (T)new XmlSerializer(typeof(T)).Deserialize(new StringReader(xml));
+        }
+
+        static T RoundTrip<T>(T value)
+        {
+            using (var writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, value);
+                return ReadBack<T>(writer.ToString());
+            }
+        }
+
+        [Fact]
+        public void WrittenXmlReadsBackAsItWasWritten()
+        {
+            Assert.Equal("N.Box<T>", RoundTrip(Name("N.Box<T>")).ToString());
+            Assert.Equal("Box<T>", RoundTrip(new TypeNameReference("Box<T>", "N", Guid.NewGuid().ToString())).TypeName);
+
+            var difference = new ProductReleaseDifference();
+            difference.Added(new ProductAssembly("/lib/Lib.dll"));
+            Assert.Null(XDocument.Parse(difference.ToXml()).Root.Element("ChangedAssemblies"));
+            Assert.Equal("Lib.dll", ReadBack<ProductReleaseDifference>(difference.ToXml()).AddedAssemblies.Single().Name);
+
+            Assert.Contains("<kw>int</kw>", new KeywordTag("int").ToXml());
+        }
+
+        [Fact]
+        public void IntrospectionKeepsTheSurfaceAndNamesClosedGenericsByTheirArguments()
+        {
+            var introspection = new MonoCecilAssemblyIntrospector().IntrospectAssembly(new ProductAssembly(typeof(Surface).Assembly.Location));
+            var surface = (ClassDeclaration)introspection.Lookup(Name("Torvavo.Tests.Surface"));
+
+            Assert.Equal("List<Int32>", surface.BaseType.Name);
+            Assert.Equal(new[] { "Seen" }, surface.Events.Select(e => e.Name));
         }
     }
 }

@@ -122,8 +122,9 @@ namespace Torvavo.Tests
         [Fact]
         public void EnumValuesAddedRemovedAndRenumbered()
         {
-            Assert.Equal(new[] { "Green = 5 : ", "Yellow = 4 : ", "Green = 5 : " }, Changes(folder, "Colour", "ValuesAdded"));
-            Assert.Equal(new[] { "Green = 2 : ", "Blue = 3 : ", "Green = 2 : " }, Changes(folder, "Colour", "ValuesRemoved"));
+            Assert.Equal(new[] { "Green = 5 : ", "Yellow = 4 : " }, Changes(folder, "Colour", "ValuesAdded"));
+            Assert.Equal(new[] { "Green = 2 : ", "Blue = 3 : " }, Changes(folder, "Colour", "ValuesRemoved"));
+            Assert.Equal(new[] { "Green = 5 : New value", "Green = 2 : Old value" }, Changes(folder, "Colour", "ValuesChanged"));
         }
 
         [Fact]

@@ -25,7 +25,8 @@ namespace Torvavo.Tests
                 "</Project>\n");
             File.WriteAllText(Path.Combine(folder, "Help.content"),
                 "<Topics>\n" +
-                "  <Topic id=\"3e2bef8a-6d00-45f8-9943-b838a7bffa68\" title=\"Welcome\" />\n" +
+                "  <!-- the help's own pages -->\n" +
+                "  <Topic id=\"3e2bef8a-6d00-45f8-9943-b838a7bffa68\" title=\"Welcome\"><!-- start here --></Topic>\n" +
                 "  <Topic id=\"" + TopicId + "\" title=\"API changes\" />\n" +
                 "</Topics>\n");
             return folder;
@@ -77,7 +78,7 @@ namespace Torvavo.Tests
         }
 
         [Fact]
-        public void TopicIdThatIsNotAGuidIsReportedAndTheLayoutKeepsItsTopics()
+        public void BadTopicIdAndMissingLayoutAreReportedAndTheLayoutKeepsItsTopics()
         {
             string folder = NewHelpProject();
 
@@ -88,6 +89,12 @@ namespace Torvavo.Tests
             XElement topic = XDocument.Load(Path.Combine(folder, "Help.content")).Root.Elements("Topic").Last();
             Assert.Equal("API changes", topic.Attribute("title").Value);
             Assert.Empty(topic.Elements());
+
+            File.Delete(Path.Combine(folder, "Help.content"));
+            RunIn(folder, out output, TopicId);
+
+            Assert.Contains("ProjectBuilder error : Could not find file", output);
+            Assert.Contains("Torvavo Done.", output);
         }
     }
 }

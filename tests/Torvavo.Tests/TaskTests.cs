@@ -88,7 +88,7 @@ namespace Torvavo.Tests
         }
 
         [Fact]
-        public void TaskRunsTheConsoleWhoseFolderAndNameItIsGiven()
+        public void TaskRunsTheConsoleFromTheFolderItIsGivenOrFromThePath()
         {
             string folder = ConsoleRun.NewFolder();
             TorvavoTask task = SampleTask(folder, new RecordingBuildEngine());
@@ -97,6 +97,22 @@ namespace Torvavo.Tests
 
             Assert.True(task.Execute());
             Assert.True(File.Exists(Path.Combine(folder, "Sample.dll.xml")));
+
+            string path = System.Environment.GetEnvironmentVariable("PATH");
+            System.Environment.SetEnvironmentVariable("PATH", System.AppContext.BaseDirectory + Path.PathSeparator + path);
+            try
+            {
+                folder = ConsoleRun.NewFolder();
+                task = SampleTask(folder, new RecordingBuildEngine());
+                task.ToolExe = "Torvavo.Console";
+
+                Assert.True(task.Execute());
+                Assert.True(File.Exists(Path.Combine(folder, "Sample.dll.xml")));
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
 
         [Fact]
@@ -108,7 +124,8 @@ namespace Torvavo.Tests
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
                 "<topic id=\"9d64bd02-7248-451a-9f54-854c9d55f1a1\" revisionNumber=\"1\">\n" +
                 "  <developerConceptualDocument xmlns=\"http://ddue.schemas.microsoft.com/authoring/2003/5\" xmlns:xlink=\"http://www.w3.org/1999/xlink\">\n" +
-                "    <introduction><para>See <link xlink:href=\"3E2BEF8A-6D00-45F8-9943-B838A7BFFA68\">the start</link></para></introduction>\n" +
+                "    <introduction><para>See <link xlink:href=\"3E2BEF8A-6D00-45F8-9943-B838A7BFFA68\">the start</link> or run <command>torvavo</command> now.</para></introduction>\n" +
+                "    <!-- a comment -->\n" +
                 "    <section>\n" +
                 "      <title>Changes</title>\n" +
                 "      <content>\n" +
@@ -117,7 +134,7 @@ namespace Torvavo.Tests
                 "          <row><entry><para>int</para></entry><entry><para>long</para></entry></row>\n" +
                 "        </table>\n" +
                 "        <list class=\"bullet\"><listItem><para>One item</para></listItem></list>\n" +
-                "        <code language=\"C#\">int x;</code>\n" +
+                "        <code language=\"C#\">\n  int x;\n  if (x > 0)\n      x = 0;\n</code>\n" +
                 "      </content>\n" +
                 "    </section>\n" +
                 "  </developerConceptualDocument>\n" +
@@ -132,12 +149,13 @@ namespace Torvavo.Tests
             Assert.True(task.Execute());
 
             string wiki = File.ReadAllText(Path.Combine(folder, "wiki", "Page.wiki"));
-            Assert.Contains("See[the start|Welcome] ", wiki);
+            Assert.Contains("See [the start|Welcome] or run torvavo now.", wiki);
+            Assert.DoesNotContain("Unknown tag", wiki);
             Assert.Contains("!! Changes", wiki);
             Assert.Contains("|| Was | Is ||", wiki);
             Assert.Contains("| int | long |", wiki);
             Assert.Contains("* One item", wiki);
-            Assert.Contains("{code:c#}\r\nint x;\r\n{code:c#}".Replace("\r\n", System.Environment.NewLine), wiki);
+            Assert.Contains("{code:c#}\r\n  int x;\n  if (x > 0)\n      x = 0;\r\n{code:c#}".Replace("\r\n", System.Environment.NewLine), wiki);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace Torvavo.Core.Introspection {
 
     /// <summary>
     /// Setting this replaces the whole name, whereas the Name and Namespace setters change only
-    /// their own part.
+    /// their own part. The setter turns the escaped brackets back into angle brackets.
     /// </summary>
     [XmlAttribute( "FullName" )]
     public string SafeFullName {
@@ -67,7 +67,7 @@ namespace Torvavo.Core.Introspection {
         return FullName.ToString().HtmlSafeTypeName();
       }
       set {
-        FullName = new FullyQualifiedName( value );
+        FullName = new FullyQualifiedName( value.Replace( "&lt;", "<" ).Replace( "&gt;", ">" ) );
       }
     }
 

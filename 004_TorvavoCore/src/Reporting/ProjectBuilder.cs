@@ -44,7 +44,7 @@ namespace Torvavo.Core.Reporting
                 this.ExecutePostBuildSteps();
                 this.OnBuildComplete();
             }
-            catch (ApplicationException ex)
+            catch (Exception ex)
             {
                 this.OnError(ex);
             }

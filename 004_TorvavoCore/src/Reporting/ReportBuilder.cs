@@ -133,10 +133,8 @@ namespace Torvavo.Core.Reporting
 
         private void BuildInternal(IReportProgress progress)
         {
-            // The total counts the summary and one report per assembly, but type reports also
-            // advance the counter. With 2 assemblies and 3 changed types in all, the total is 3
-            // while the counter reaches 6.
-            var total = AssemblyDifferences.Count + 1;
+            // The total counts the summary, one report per assembly and one per changed type.
+            var total = AssemblyDifferences.Count + 1 + AssemblyDifferences.Sum(d => d.ChangeDetails.Count);
             var current = 0;
 
             var formatter = this.ReportFormatterFactory.Create();
@@ -292,8 +290,8 @@ namespace Torvavo.Core.Reporting
 
         void OnBuildEvent(string message)
         {
-            var e = new CancelBuildEventArgs();
-            this.BuildEvent.Fire(this, new BuildEventArgs(message));
+            var e = new BuildEventArgs(message);
+            this.BuildEvent.Fire(this, e);
             if (e.CancelAction)
             {
                 throw new BuildCancelledException();

@@ -32,11 +32,15 @@ namespace Torvavo.Core.Reporting
                 string tagDeclaration = this.StartTag;
 
                 // Without a closing tag the element is treated as self-closing. The attributes
-                // before "/>" are kept, and the text after "/>" is appended.
+                // before "/>" are kept, and the text after "/>" is appended. With neither, the
+                // content is returned unmodified.
                 if (endTag == -1)
                 {
                     // self closing tag <tag />
-					endTag = wholeContent.IndexOf("/>", start) + "/>".Length;
+					endTag = wholeContent.IndexOf("/>", start);
+					if (endTag == -1)
+						return wholeContent;
+					endTag += "/>".Length;
 					tagDeclaration = wholeContent.Substring(start, endTag - start - "/>".Length);
                 }
                 else

@@ -36,6 +36,7 @@ namespace Torvavo.Core.Rules
                             "{0} has changed inheritance from {1} to {2}",
                             first.TypeName.Name, first.BaseType.Name,
                             second.BaseType.Name );
+                        typeDifference.IdentifiedChange( new BinaryTypeChange( TypeChangeReason.TypeInheritance, first.BaseType, second.BaseType, reason ) );
                     }
                 }
                 else 
@@ -45,6 +46,7 @@ namespace Torvavo.Core.Rules
                     string reason = String.Format(
                          "{0} is no longer derived from {1}",
                          first.TypeName.Name, first.BaseType.Name);
+                    typeDifference.IdentifiedChange( new BinaryTypeChange( TypeChangeReason.TypeInheritance, first.BaseType, null, reason ) );
                 }
             }
         }

@@ -14,6 +14,21 @@ namespace Torvavo.Core.Rules
     {
         #region IValidateTypeRule Members
 
+        public void Validate( ITypeDeclaration first, ClassDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project )
+        {
+            Validate( first, second, typeDifference );
+        }
+
+        public void Validate( ITypeDeclaration first, InterfaceDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project )
+        {
+            Validate( first, second, typeDifference );
+        }
+
+        public void Validate( ITypeDeclaration first, EnumTypeDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project )
+        {
+            Validate( first, second, typeDifference );
+        }
+
         /// <summary>
         /// Method that this rule implements
         /// </summary>
@@ -31,6 +46,7 @@ namespace Torvavo.Core.Rules
                 // For a type Foo this gives "Foo has changed type".
                 string reason = String.Format( "{0} has changed type",
                     first.TypeName.Name );
+                typeDifference.IdentifiedChange( TypeChangeReason.TypeTaxonomy, second.TypeName, reason );
             }
         }
 

@@ -16,11 +16,12 @@ namespace Torvavo.Core.Rules
         /// <param name="first">first assembly</param>
         /// <param name="second">second assembly</param>
         /// <param name="assemblyDifference">API to report assembly diffs</param>
-        public void Validate( IntrospectedAssembly first, IntrospectedAssembly second, IAssemblyDifference assemblyDifference ) 
+        /// <param name="project">the project's report settings</param>
+        public void Validate( IntrospectedAssembly first, IntrospectedAssembly second, IAssemblyDifference assemblyDifference, IProductReleaseProject project ) 
         {
-            // Added types never break existing callers, so they are left out when only breaking
-            // changes are wanted.
-            if( assemblyDifference.ReportOnBreakingChangesOnly ) 
+            // Added types never break existing callers, so they are left out when additions are
+            // not wanted.
+            if( !project.ReportOnAdditions ) 
             {
                 return;
             }

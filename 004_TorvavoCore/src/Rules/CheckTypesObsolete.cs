@@ -17,7 +17,8 @@ namespace Torvavo.Core.Rules
         /// <param name="first">first assembly</param>
         /// <param name="second">second assembly</param>
         /// <param name="assemblyDifference">API to report assembly diffs</param>
-        public void Validate( IntrospectedAssembly first, IntrospectedAssembly second, IAssemblyDifference assemblyDifference) 
+        /// <param name="project">the project's report settings</param>
+        public void Validate( IntrospectedAssembly first, IntrospectedAssembly second, IAssemblyDifference assemblyDifference, IProductReleaseProject project ) 
         {
             // Only types present in both assemblies can newly become obsolete. Added and removed
             // types are handled by their own rules.

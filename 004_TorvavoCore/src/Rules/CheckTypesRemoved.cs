@@ -16,7 +16,8 @@ namespace Torvavo.Core.Rules
         /// <param name="first">first assembly</param>
         /// <param name="second">second assembly</param>
         /// <param name="assemblyDifference">API to report assembly diffs</param>
-        public void Validate( IntrospectedAssembly first, IntrospectedAssembly second, IAssemblyDifference assemblyDifference)
+        /// <param name="project">the project's report settings</param>
+        public void Validate( IntrospectedAssembly first, IntrospectedAssembly second, IAssemblyDifference assemblyDifference, IProductReleaseProject project )
         {
             // The types in the first assembly that are not in the second are the removed ones.
             // This is the reverse of the call in the added-types rule.

@@ -115,6 +115,9 @@ namespace Torvavo.Core.Sandcastle
             {
                 foreach (XmlNode childNode in node.ChildNodes)
                 {
+                    if (childNode.NodeType != XmlNodeType.Element)
+                        continue;
+
                     Topic t = new Topic();
 
                     t.LoadNode(childNode);

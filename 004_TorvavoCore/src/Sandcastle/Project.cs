@@ -166,11 +166,11 @@ namespace Torvavo.Core.Sandcastle
 				{
 					foreach (string file in files)
 					{
-						// The match is a substring test on the relative path, so removing "a.aml"
-						// would also remove a line for "data.aml".
+						// The match is on the quoted relative path, so removing "a.aml" leaves a line
+						// for "data.aml".
 						fileFragment = (String.IsNullOrEmpty(this.Folder)) ? file : file.RelativeToFolder(this.Folder);
 
-						if (line.Contains(fileFragment))
+						if (line.Contains("\"" + fileFragment + "\""))
 						{
 							include = false;
 							break;
@@ -245,10 +245,16 @@ namespace Torvavo.Core.Sandcastle
 			}
 
 			// The layout file is written beside the project after the project itself, so both stay
-			// in step.
+			// in step. It is read before its file is opened for writing; without one there is
+			// nothing to write.
+			ContentLayout contentLayout = this.ContentLayout;
+
+			if (contentLayout == null)
+				return;
+
 			using (StreamWriter sw = new StreamWriter(this.ContentLayoutName.AbsoluteFromFolder(this.Folder)))
 			{
-				this.ContentLayout.SaveTo(sw);
+				contentLayout.SaveTo(sw);
 			}
 		}
 

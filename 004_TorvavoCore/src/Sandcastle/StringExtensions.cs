@@ -24,9 +24,8 @@ namespace Torvavo.Core.Sandcastle
 
             if (first > 0)
             {
-                // The search starts one character after the content start, so an empty pair like
-                // a="" is not taken as a pair.
-                int second = text.IndexOf('\"', first + 1);
+                // The search starts at the content start, so an empty pair like a="" gives "".
+                int second = text.IndexOf('\"', first);
 
                 if (second > 0)
                 {
@@ -41,9 +40,9 @@ namespace Torvavo.Core.Sandcastle
 		{
 			string folder = Path.GetDirectoryName(path);
 
-			// A relative directory of "." becomes the current directory, so later Uri calls get an
-			// absolute base.
-			if (folder == ".")
+			// A relative directory of "." or a bare file name's empty one becomes the current
+			// directory, so later Uri calls get an absolute base.
+			if (folder == "." || folder == string.Empty)
 				folder = Environment.CurrentDirectory;
 
 			return folder;

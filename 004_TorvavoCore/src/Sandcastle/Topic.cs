@@ -156,10 +156,13 @@ namespace Torvavo.Core.Sandcastle
 
 				if (node.ChildNodes.Count != 0)
 				{
-					// Every child node becomes a Topic, including comments and whitespace nodes,
-					// with no filtering by element name.
+					// Every child element becomes a Topic, with no filtering by element name;
+					// comments are skipped.
 					foreach (XmlNode child in node.ChildNodes)
 					{
+						if (child.NodeType != XmlNodeType.Element)
+							continue;
+
 						Topic t = new Topic();
 
 						t.LoadNode(child);

@@ -42,5 +42,5 @@ namespace Sample
         public void Aging() { }
     }
 
-    public enum Colour { Red = 1, Green = 2, Blue = 3 }
+    public enum Colour { Red = 1, Green = 2, Blue = 3, Purple = 6 }
 }

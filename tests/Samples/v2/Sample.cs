@@ -47,5 +47,5 @@ namespace Sample
         public void Fresh() { }
     }
 
-    public enum Colour { Red = 1, Green = 5, Yellow = 4 }
+    public enum Colour { Red = 1, Green = 5, Yellow = 4, PURPLE = 6 }
 }
