@@ -16,7 +16,7 @@ namespace Torvavo.Core
 		/// <summary>
 		/// The first argument is the earlier release and the second the later one.
 		/// </summary>
-		void Walk(IntrospectedAssembly first, IntrospectedAssembly second, IWalkTypeDifferences typeWalker, IAssemblyDifference assemblyDifferences, IProductReleaseProject project);
+		void Walk(IntrospectedAssembly first, IntrospectedAssembly second, IWalkTypeDifferences typeWalker, IAssemblyDifference assemblyDifference, IProductReleaseProject project);
 	}
 
 	public interface IWalkIntrospectedAssembliesFactory

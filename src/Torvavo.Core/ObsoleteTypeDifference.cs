@@ -18,17 +18,17 @@ namespace Torvavo.Core
         /// <summary>
         /// Instantiates the data holder.
         /// </summary>
-        /// <param name="t"></param>
+        /// <param name="typeName"></param>
         /// <param name="message"></param>
-        public ObsoleteTypeDifference(TypeName t, string message)
+        public ObsoleteTypeDifference(TypeName typeName, string message)
         {
             // All four values are copied once at construction, which gives XmlSerializer plain
-            // string attributes to write. A null t throws here.
-            Name = t.Name;
-            Namespace = t.Namespace;
+            // string attributes to write. A null typeName throws here.
+            Name = typeName.Name;
+            Namespace = typeName.Namespace;
             // FullName is converted to a string because the XML attribute must hold text rather
             // than the TypeName object.
-            FullName = t.FullName.ToString();
+            FullName = typeName.FullName.ToString();
             Message = message;
         }
 

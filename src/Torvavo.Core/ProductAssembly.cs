@@ -109,13 +109,13 @@ namespace Torvavo.Core
         return false;
       }
 			
-			var aa = obj as ProductAssembly;
+			var assembly = obj as ProductAssembly;
 
-      if ( ( object ) aa == null ) {
+      if ( ( object ) assembly == null ) {
         return false;
       }
 
-      return ( ( Name == aa.Name ) && ( Size == aa.Size ) && ( Date == aa.Date ) && ( Checksum == aa.Checksum ) );
+      return ( ( Name == assembly.Name ) && ( Size == assembly.Size ) && ( Date == assembly.Date ) && ( Checksum == assembly.Checksum ) );
 		}
 
     /// <summary>

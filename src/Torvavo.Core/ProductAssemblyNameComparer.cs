@@ -12,8 +12,7 @@ namespace Torvavo.Core
         public bool Equals(ProductAssembly x, ProductAssembly y)
         {
             // Names are equal ignoring case, e.g. "Foo.dll" and "FOO.DLL".
-            bool sameName = string.Compare(x.Name, y.Name, StringComparison.OrdinalIgnoreCase) == 0;
-            return sameName;
+            return string.Compare(x.Name, y.Name, StringComparison.OrdinalIgnoreCase) == 0;
         }
 
         public int GetHashCode(ProductAssembly obj)

@@ -189,8 +189,8 @@ namespace Torvavo.Core
                 ProductAssembly oldAssembly = other.AssemblyMatching(common);
                 ProductAssembly newAssembly = this.AssemblyMatching(common);
 
-                // This compares references unless ProductAssembly defines its own == operator. Any
-                // pair that is not judged equal is marked Indeterminate rather than changed.
+                // ProductAssembly's == compares name, size, date and checksum. Any pair that is not
+                // judged equal is marked Indeterminate rather than changed.
                 if (oldAssembly == newAssembly)
                 {
                     comparisons.Add(new AssemblyComparison()

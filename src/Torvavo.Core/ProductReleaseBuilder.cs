@@ -20,8 +20,8 @@ namespace Torvavo.Core
         private List<string> folders = new List<string>();
         private List<string> files = new List<string>();
         /// <summary>
-        /// Left unset, this field takes the enum's default value, so validation applies only if
-        /// that default is EnsureExists.
+        /// Left unset, this field takes the enum's default value, EnsureExists, so validation applies
+        /// unless ValidateFiles turns it off.
         /// </summary>
         private FileSystemValidationOption fileSystemValidation;
         private string fileFilter = FileConstants.AssemblyFilter;
@@ -145,13 +145,13 @@ namespace Torvavo.Core
         private static ProductAssembly CreateAssembly(FileInfo info, FileSystemValidationOption validation)
         {
             string path = info.FullName;
-            System.DateTime dt = info.CreationTimeUtc;
+            System.DateTime creationTime = info.CreationTimeUtc;
             // Without EnsureExists, the size is 0 and the checksum is empty, so the file need not exist
             // or be readable.
-            long fs = validation == FileSystemValidationOption.EnsureExists ? info.Length : 0; 
+            long size = validation == FileSystemValidationOption.EnsureExists ? info.Length : 0; 
             // A checksum is computed only under EnsureExists, which means reading the entire file.
             string checksum = validation == FileSystemValidationOption.EnsureExists ? CreateChecksum(info.FullName) : string.Empty;
-            return new ProductAssembly(path, dt, fs, checksum);
+            return new ProductAssembly(path, creationTime, size, checksum);
         }
 
         private static string CreateChecksum(string path)

@@ -245,8 +245,8 @@ namespace Torvavo.Core
             // Only the public read/write properties and the get-only collection properties marked
             // for XML are written. PercentChurn is written as an element because it has no
             // attribute marking.
-            XmlSerializer xsi = new XmlSerializer(typeof(ProductReleaseDifference));
-            xsi.Serialize(writer, this);
+            XmlSerializer serializer = new XmlSerializer(typeof(ProductReleaseDifference));
+            serializer.Serialize(writer, this);
         }
 
         /// <summary>

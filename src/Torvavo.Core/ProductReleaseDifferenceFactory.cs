@@ -13,7 +13,7 @@ namespace Torvavo.Core
         /// One stamp per factory describes the application writing the difference. It fills the
         /// Product fields, separate from the compared product's Name.
         /// </summary>
-        private ApplicationVersionStamp avs = new ApplicationVersionStamp();
+        private ApplicationVersionStamp versionStamp = new ApplicationVersionStamp();
 
         /// <summary>
         /// Instantiates a factory.
@@ -64,17 +64,15 @@ namespace Torvavo.Core
         {
             // Each call returns a new, empty difference. Identifier is left unset and the assembly
             // lists are filled later by other code.
-            ProductReleaseDifference diff = new ProductReleaseDifference()
+            return new ProductReleaseDifference()
             {
                 Name = ProductName,
                 FromVersion = FromVersion,
                 ToVersion = ToVersion,
-                ProductName = avs.Name,
-                ProductLink = avs.Link,
-                ProductVersion = avs.Version
+                ProductName = versionStamp.Name,
+                ProductLink = versionStamp.Link,
+                ProductVersion = versionStamp.Version
             };
-
-            return diff;
         }
     }
 }

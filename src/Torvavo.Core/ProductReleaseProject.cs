@@ -34,14 +34,14 @@ namespace Torvavo.Core
         /// <summary>
         /// Stores the version text exactly as given.
         /// </summary>
-        public ProductReleaseProject(string v) : this()
+        public ProductReleaseProject(string version) : this()
         {
-            this.Version = v;
+            this.Version = version;
         }
 
-        public ProductReleaseProject(Version v) : this()
+        public ProductReleaseProject(Version version) : this()
         {
-            this.Version = v.ToString(2);
+            this.Version = version.ToString(2);
         }
 
         // Meta

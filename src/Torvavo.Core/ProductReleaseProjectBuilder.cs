@@ -41,9 +41,9 @@ namespace Torvavo.Core
         {
             using(StreamReader reader = new StreamReader(fileName))
             {
-                var p = CreateFrom(reader);
-                p.FileName = fileName;
-                return p;
+                var project = CreateFrom(reader);
+                project.FileName = fileName;
+                return project;
             }
         }
 
@@ -54,8 +54,7 @@ namespace Torvavo.Core
         public ProductReleaseProject CreateFrom(TextReader reader)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(ProductReleaseProject));
-            ProductReleaseProject project = (ProductReleaseProject)serializer.Deserialize(reader);
-            return project;
+            return (ProductReleaseProject)serializer.Deserialize(reader);
         }
 
         /// <summary>

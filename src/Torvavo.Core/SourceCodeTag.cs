@@ -66,8 +66,8 @@ namespace Torvavo.Core
 
         public void SaveTo(TextWriter writer)
         {
-            XmlSerializer x = new XmlSerializer(GetType());
-            x.Serialize(writer, this);
+            XmlSerializer serializer = new XmlSerializer(GetType());
+            serializer.Serialize(writer, this);
         }
 
         public string ToXml()

@@ -173,7 +173,7 @@ namespace Torvavo.Core {
 
     /// <summary>
     /// Returns an empty list for an unseen reason, so callers can always enumerate. For a seen
-    /// reason it hands back the stored list itself. Every caller shown copies it before returning.
+    /// reason it hands back the stored list itself. Every caller copies it before returning.
     /// </summary>
     private IList<IDiscoveredTypeChange > AllChangesFor( TypeChangeReason reason )
     {
@@ -357,9 +357,9 @@ namespace Torvavo.Core {
 
 
     /// <summary>
-    /// Each "Changed" array expects BinaryTypeChange entries and each other array expects
-    /// UnaryTypeChange. A change stored under a reason with the wrong shape fails the cast when the
-    /// XML is written.
+    /// Each "Changed" array except ValuesChanged expects BinaryTypeChange entries and each other
+    /// array expects UnaryTypeChange. A change stored under a reason with the wrong shape fails the
+    /// cast when the XML is written.
     /// </summary>
     [XmlArrayItem( typeof( BinaryTypeChange ) )]
     [XmlArray( "ConstantsChanged", IsNullable = false )]

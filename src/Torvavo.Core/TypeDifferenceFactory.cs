@@ -11,7 +11,7 @@ namespace Torvavo.Core {
     /// <summary>
     /// One stamp per factory, shared by every difference it creates.
     /// </summary>
-    ApplicationVersionStamp avs = new ApplicationVersionStamp();
+    ApplicationVersionStamp versionStamp = new ApplicationVersionStamp();
 
     #region ITypeDifferenceFactory Members
 
@@ -23,9 +23,9 @@ namespace Torvavo.Core {
         Name = declaration.TypeName.Name,
         NamespaceName = declaration.TypeName.Namespace,
         SourceDefinition = declaration.ToCode(),
-        ProductName = avs.Name,
-        ProductLink = avs.Link,
-        ProductVersion = avs.Version
+        ProductName = versionStamp.Name,
+        ProductLink = versionStamp.Link,
+        ProductVersion = versionStamp.Version
       };
     }
 

@@ -12,8 +12,8 @@ namespace Torvavo.Core
     /// </summary>
     public class TypeIntrospectionBuilder
     {
-        private IWalkTypeDifferencesFactory TypeDifferenceFactory { get; set; }
-        private IWalkIntrospectedAssembliesFactory AssemblyFactory { get; set; }
+        private IWalkTypeDifferencesFactory TypeWalkerFactory { get; set; }
+        private IWalkIntrospectedAssembliesFactory AssemblyWalkerFactory { get; set; }
         private IProductReleaseDifferenceFactory ReleaseDifferenceFactory { get; set; }
         private IAssemblyDifferenceFactory AssemblyDifferenceFactory { get; set; }
         private List<AssemblyComparison> ComparisonList { get; set; }
@@ -33,8 +33,8 @@ namespace Torvavo.Core
             IProductReleaseProject project)
         {
             Introspector = introspector;
-            TypeDifferenceFactory = typeWalkerFactory;
-            AssemblyFactory = assemblyWalkerFactory;
+            TypeWalkerFactory = typeWalkerFactory;
+            AssemblyWalkerFactory = assemblyWalkerFactory;
             ComparisonList = new List<AssemblyComparison>(comparisons);
             ReleaseDifferenceFactory = releaseDifferenceFactory;
             AssemblyDifferenceFactory = assemblyDifferenceFactory;
@@ -112,24 +112,24 @@ namespace Torvavo.Core
             // churn; each assembly also gets its own calculator below.
             var calculator = new ChurnCalculator();
 
-            foreach (var assemblyComparsion in ComparisonList)
+            foreach (var assemblyComparison in ComparisonList)
             {
                 // Added and removed libraries are only recorded when the project asks for them;
                 // either way they skip type analysis below.
-                if (assemblyComparsion.Result == AssemblyComparisonResult.Added &&
+                if (assemblyComparison.Result == AssemblyComparisonResult.Added &&
                     Project.ReportOnAdditions)
                 {
-                    release.Added(assemblyComparsion.New);
+                    release.Added(assemblyComparison.New);
                 }
-                else if (assemblyComparsion.Result == AssemblyComparisonResult.Removed &&
+                else if (assemblyComparison.Result == AssemblyComparisonResult.Removed &&
                     Project.ReportOnRemovals)
                 {
-                    release.Removed(assemblyComparsion.Old);
+                    release.Removed(assemblyComparison.Old);
                 }
 
                 // Only comparisons whose result is still Indeterminate need a type-by-type
                 // comparison; all other results are final.
-                if (assemblyComparsion.Result != AssemblyComparisonResult.Indeterminate)
+                if (assemblyComparison.Result != AssemblyComparisonResult.Indeterminate)
                 {
                     continue;
                 }
@@ -141,25 +141,24 @@ namespace Torvavo.Core
                     continue;
                 }
 
-                OnAnalysingAssembly(assemblyComparsion.Old.Name, ++item, itemTotal);
+                OnAnalysingAssembly(assemblyComparison.Old.Name, ++item, itemTotal);
 
-                var first = Introspector.IntrospectAssembly(assemblyComparsion.Old);
-                var second = Introspector.IntrospectAssembly(assemblyComparsion.New);
+                var first = Introspector.IntrospectAssembly(assemblyComparison.Old);
+                var second = Introspector.IntrospectAssembly(assemblyComparison.New);
 
-                var walker = TypeDifferenceFactory.Create();
-                var assemblyWalker = AssemblyFactory.Create();
+                var typeWalker = TypeWalkerFactory.Create();
+                var assemblyWalker = AssemblyWalkerFactory.Create();
                 var assemblyDifference = AssemblyDifferenceFactory.Create(first, second);
 
-                assemblyWalker.Walk(first, second, walker, assemblyDifference, Project);
+                assemblyWalker.Walk(first, second, typeWalker, assemblyDifference, Project);
 
                 // Only assemblies with at least one difference are kept and marked as changed in
                 // the release.
                 if (assemblyDifference.HasAnyChanges)
                 {
-                    var churn = new ChurnCalculator(first, second, assemblyDifference);
-                    assemblyDifference.PercentChurn = churn.Calculate();
+                    assemblyDifference.PercentChurn = new ChurnCalculator(first, second, assemblyDifference).Calculate();
                     assemblyDifferences.Add(assemblyDifference);
-                    release.Changed(assemblyComparsion.New);
+                    release.Changed(assemblyComparison.New);
                 }
 
 

@@ -12,7 +12,7 @@ namespace Torvavo.Core
 		/// <summary>
 		/// The first argument is the earlier declaration and the second the later one.
 		/// </summary>
-		void Walk(ITypeDeclaration first, ITypeDeclaration second, IAssemblyDifference assemblyDifferences, ITypeDifference typeDifference, IProductReleaseProject project);
+		void Walk(ITypeDeclaration first, ITypeDeclaration second, IAssemblyDifference assemblyDifference, ITypeDifference typeDifference, IProductReleaseProject project);
 	}
 
 	public interface IWalkTypeDifferencesFactory

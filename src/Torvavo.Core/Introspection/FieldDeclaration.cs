@@ -36,8 +36,7 @@ namespace Torvavo.Core.Introspection {
         /// exactly; IsProtected and obsolete state are ignored.
         /// </summary>
         public bool ExactMatchFor( FieldDeclaration other ) {
-            var isMatch = string.Compare( this.ToString(), other.ToString(), StringComparison.Ordinal ) == 0;
-            return isMatch;
+            return string.Compare( this.ToString(), other.ToString(), StringComparison.Ordinal ) == 0;
         }
 
         #endregion

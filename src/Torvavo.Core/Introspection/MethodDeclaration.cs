@@ -80,8 +80,7 @@ namespace Torvavo.Core.Introspection
             // Ordinal comparison makes the match case-sensitive. Two declarations with identical
             // text but different declaring types or obsolete markers still match, because neither
             // appears in ToString. A null other throws.
-            bool exactMatch = string.Compare(this.ToString(), other.ToString(), StringComparison.Ordinal) == 0;
-            return exactMatch;
+            return string.Compare(this.ToString(), other.ToString(), StringComparison.Ordinal) == 0;
         }
 
         /// <summary>

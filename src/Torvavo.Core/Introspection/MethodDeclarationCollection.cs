@@ -49,9 +49,9 @@ namespace Torvavo.Core.Introspection {
     /// matches.
     /// </summary>
     public MethodDeclarationCollection OverloadsFor( string methodName ) {
-      var l = this.Where( x => x.Name == methodName ).ToList();
+      var overloads = this.Where( x => x.Name == methodName ).ToList();
 
-      return new MethodDeclarationCollection( l );
+      return new MethodDeclarationCollection( overloads );
     }
 
     public MethodDeclarationCollection OverloadsFor( MethodDeclaration m ) {

@@ -44,11 +44,9 @@ namespace Torvavo.Core.Introspection {
     }
 
     public bool ExactMatchFor( Signature other ) {
-      var eqOnUsings = string.Compare(this.ToString(), other.ToString(), StringComparison.Ordinal);
+      var comparison = string.Compare(this.ToString(), other.ToString(), StringComparison.Ordinal);
 
-      bool match = ( eqOnUsings == 0 );
-
-      return match;
+      return ( comparison == 0 );
     }
 
     /// <summary>

@@ -10,8 +10,7 @@ namespace Torvavo.Core.Introspection {
             int index = fullyQualifiedName.LastIndexOf('.');
             
             if (index > 0) {                
-                string namespaceName = fullyQualifiedName.Substring(0, index);
-                return namespaceName;
+                return fullyQualifiedName.Substring(0, index);
             }
 
             return string.Empty;
@@ -25,8 +24,7 @@ namespace Torvavo.Core.Introspection {
             int index = fullyQualifiedName.LastIndexOf('.');
 
             if (index > 0) {
-                string rawTypeName = fullyQualifiedName.Substring(index + 1);
-                return rawTypeName;
+                return fullyQualifiedName.Substring(index + 1);
             }
 
             return fullyQualifiedName;
@@ -40,9 +38,7 @@ namespace Torvavo.Core.Introspection {
                 return typeName;
             }
 
-            string returnValue = string.Format("{0}.{1}", namespaceName, typeName);
-
-            return returnValue;
+            return string.Format("{0}.{1}", namespaceName, typeName);
         }
 
         /// <summary>

@@ -157,9 +157,9 @@ namespace Torvavo.Core.Introspection {
       var src = new SourceCode();
 
       if ( _name.Namespace == Torvavo.Core.Introspection.Namespace.SystemNamespace ) {
-        var n = FullyQualifiedName.ConvertTypeAlias( _name );
+        var alias = FullyQualifiedName.ConvertTypeAlias( _name );
 
-        src.Add( new TypeNameTag( n.Name.Value ) );
+        src.Add( new TypeNameTag( alias.Name.Value ) );
       } else {
         src.Add( new TypeNameTag( Name ) );        
       }

@@ -43,14 +43,13 @@ namespace Torvavo.Core.Reporting
 
         private string LoadIfExists(string folder, string fileName)
         {
-            string fromSizeFilePath = Path.Combine(folder, fileName);
-            if (File.Exists(fromSizeFilePath))
+            string filePath = Path.Combine(folder, fileName);
+            if (File.Exists(filePath))
             {
-                using (TextReader reader = new StreamReader(fromSizeFilePath))
+                using (TextReader reader = new StreamReader(filePath))
                 {
                     // Reads the whole file as text with StreamReader's default encoding detection.
-                    string content = reader.ReadToEnd();
-                    return content;
+                    return reader.ReadToEnd();
                 }
             }
             return string.Empty;

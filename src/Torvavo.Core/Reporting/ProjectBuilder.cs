@@ -92,15 +92,15 @@ namespace Torvavo.Core.Reporting
 
             BackupFile(fullProjectPath);
 
-		    Sandcastle.Project p = Sandcastle.Project.LoadFrom(this.SandcastleProject);
+		    Sandcastle.Project project = Sandcastle.Project.LoadFrom(this.SandcastleProject);
 
-			if (p == null)
+			if (project == null)
 				return;
 
             // Create a backup of the layout file
-            BackupFile(p.ContentLayoutPath);
+            BackupFile(project.ContentLayoutPath);
 
-            string layoutFolder = p.ContentLayoutName.AbsoluteFromFolder(projectFolder).ContainingFolder();
+            string layoutFolder = project.ContentLayoutName.AbsoluteFromFolder(projectFolder).ContainingFolder();
 
             ReportIndexCollection files = new ReportIndexCollection();
 
@@ -115,7 +115,7 @@ namespace Torvavo.Core.Reporting
                 files.Add(new ReportIndex(){Guid = index.Guid, Path = newReportOutputPath, Title = index.Title});
             }
 
-            p.ReplaceContent(this.TopicId, files);
+            project.ReplaceContent(this.TopicId, files);
 
             // The pages are copied only after the old entries, known by the ids of the pages still on
             // disk, are removed. The copy overwrites any file of the same name, and two reports with
@@ -123,7 +123,7 @@ namespace Torvavo.Core.Reporting
             for (int i = 0; i < files.Count; i++)
                 File.Copy(this.ReportOutput[i].Path, files[i].Path, true);
 
-            p.SaveTo(fullProjectPath);
+            project.SaveTo(fullProjectPath);
 		}
 
         void BackupFile (string fileName)

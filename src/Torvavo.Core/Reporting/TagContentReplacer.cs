@@ -28,27 +28,27 @@ namespace Torvavo.Core.Reporting
             if (start != -1)
             {
 				// find </tag>
-				var endTag = wholeContent.IndexOf(this.EndTag, start);
+				var end = wholeContent.IndexOf(this.EndTag, start);
                 string tagDeclaration = this.StartTag;
 
                 // Without a closing tag the element is treated as self-closing. The attributes
                 // before "/>" are kept, and the text after "/>" is appended. With neither, the
                 // content is returned unmodified.
-                if (endTag == -1)
+                if (end == -1)
                 {
                     // self closing tag <tag />
-					endTag = wholeContent.IndexOf("/>", start);
-					if (endTag == -1)
+					end = wholeContent.IndexOf("/>", start);
+					if (end == -1)
 						return wholeContent;
-					endTag += "/>".Length;
-					tagDeclaration = wholeContent.Substring(start, endTag - start - "/>".Length);
+					end += "/>".Length;
+					tagDeclaration = wholeContent.Substring(start, end - start - "/>".Length);
                 }
                 else
                 {
                     // find <tag>
 					var tagClose = wholeContent.IndexOf(">", start);
 					tagDeclaration = wholeContent.Substring(start, tagClose - start);
-					endTag += this.EndTag.Length;
+					end += this.EndTag.Length;
                 }
 
                 var result = new StringBuilder();
@@ -61,7 +61,7 @@ namespace Torvavo.Core.Reporting
                 result.Append(newTagContent);
 
                 result.Append(this.EndTag);
-				result.Append(wholeContent.Substring(endTag));
+				result.Append(wholeContent.Substring(end));
 
                 wholeContentResult = result.ToString();
             }

@@ -17,10 +17,10 @@ namespace Torvavo.Core.Reporting
         /// Uses Type.Name without the namespace, so types with the same short name in different
         /// namespaces produce equal pairs.
         /// </summary>
-        public TypeFormatPair(Type t, ReportFormat r)
+        public TypeFormatPair(Type type, ReportFormat format)
         {
-            this.TypeName = t.Name;
-            this.Format = r;
+            this.TypeName = type.Name;
+            this.Format = format;
         }
 
         public string TypeName { get; set; }
@@ -39,10 +39,10 @@ namespace Torvavo.Core.Reporting
         public override bool Equals(object obj)
         {
             if (obj == null) { return false; }
-            TypeFormatPair x = obj as TypeFormatPair;
-            if ((object)x == null) { return false; }
+            TypeFormatPair other = obj as TypeFormatPair;
+            if ((object)other == null) { return false; }
 
-            return this.TypeName == x.TypeName && this.Format == x.Format;
+            return this.TypeName == other.TypeName && this.Format == other.Format;
         }
     }
 }

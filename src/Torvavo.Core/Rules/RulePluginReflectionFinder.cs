@@ -48,7 +48,7 @@ namespace Torvavo.Core.Rules
 
         private List<Type> FindTypesImplementingInterface(Type requiredInterface, Assembly assembly)
         {
-            List<Type> TypeList = new List<Type>();
+            List<Type> typeList = new List<Type>();
 
             string interfaceName = requiredInterface.FullName;
             foreach (Type type in assembly.GetTypes())
@@ -59,10 +59,10 @@ namespace Torvavo.Core.Rules
                     !type.IsInterface &&
                     type.FindInterfaces(new TypeFilter(MatchNameFilter), interfaceName).Length > 0)
                 {
-                    TypeList.Add(type);
+                    typeList.Add(type);
                 }
             }
-            return TypeList;
+            return typeList;
         }
 
         private int LoadRules(Assembly assembly, IRulePluginRepository repo)

@@ -65,7 +65,7 @@ namespace Torvavo.Core.Sandcastle
 			return LoadFrom(reader, null);
 		}
 
-        public static ContentLayout LoadFrom(TextReader reader, Project p)
+        public static ContentLayout LoadFrom(TextReader reader, Project project)
         {
             XmlDocument doc = new XmlDocument();
             // Turning off the resolver means any external DTD or entity that the layout file
@@ -77,11 +77,11 @@ namespace Torvavo.Core.Sandcastle
 
             List<ReportIndex> filesWithGuids = new List<ReportIndex>();
 
-            if (p != null)
+            if (project != null)
             {
                 // Each content file's topic id is read once up front, so every loaded top-level
                 // topic can be tied back to the page file that defines it.
-                foreach (string file in p.Content)
+                foreach (string file in project.Content)
                 {
                     if (File.Exists(file))
                     {
@@ -107,7 +107,7 @@ namespace Torvavo.Core.Sandcastle
             *</Topics>
             */
 
-            ContentLayout layout = new ContentLayout(p);
+            ContentLayout layout = new ContentLayout(project);
 
             // This walks the root's children, so only the topics directly under the root element
             // get a Path; nested topics keep it null.

@@ -100,11 +100,9 @@ namespace Torvavo.Core.Sandcastle
 			{
 				if (layout == null)
 				{
-					string folder = this.Folder;
-
 					// Caches only on success: while the layout file is missing, this stays null
 					// and is looked up again on every access.
-					string path = this.ContentLayoutName.AbsoluteFromFolder(folder);
+					string path = this.ContentLayoutName.AbsoluteFromFolder(this.Folder);
 
 					if (File.Exists(path))
 					{

@@ -11,7 +11,7 @@ namespace Torvavo.Core.Sandcastle
 		/// </summary>
 		/// <param name="text"></param>
 		/// <returns>
-		/// If the input contains ot two double-quotes, 
+		/// If the input does not contain two double-quotes, 
 		/// the input is returned unchanged.
 		/// </returns>
         public static string ExtractQuotedText(this string text)
@@ -80,9 +80,9 @@ namespace Torvavo.Core.Sandcastle
 
 			Uri folderUri = new Uri(basePath + "/", UriKind.Absolute);
 
-			Uri relUri = new Uri(folderUri, pathUri);
+			Uri absoluteUri = new Uri(folderUri, pathUri);
 
-			return relUri.LocalPath;
+			return absoluteUri.LocalPath;
 		}
 	}
 }
