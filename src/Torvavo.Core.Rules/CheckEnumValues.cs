@@ -57,7 +57,7 @@ namespace Torvavo.Core.Rules
 			// nop
 		}
 
-		public void Validate(ITypeDeclaration was, InterfaceDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+		public void Validate(ITypeDeclaration was, InterfaceDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
 		{
 		}
 

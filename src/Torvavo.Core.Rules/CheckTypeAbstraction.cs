@@ -8,9 +8,9 @@ namespace Torvavo.Core.Rules
 	/// </summary>
 	public class AbstractClassMessageProvider : IMessageProvider
 	{
-		public AbstractClassMessageProvider(TypeName t)
+		public AbstractClassMessageProvider(TypeName typeName)
 		{
-			TypeName = t;
+			TypeName = typeName;
 		}
 
 		private TypeName TypeName { get; set; }

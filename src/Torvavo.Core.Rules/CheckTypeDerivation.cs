@@ -16,28 +16,28 @@ namespace Torvavo.Core.Rules
             {
                 return;
             }
-            var decl = was as ClassDeclaration;
-            if (decl != null && decl.IsSubclass)
+            var oldClass = was as ClassDeclaration;
+            if (oldClass != null && oldClass.IsSubclass)
             {
                 if (isNow.IsSubclass)
                 {
                     // Base types are compared with !=, so the result depends on how BaseType
                     // defines equality.
-                    if (decl.BaseType != isNow.BaseType)
+                    if (oldClass.BaseType != isNow.BaseType)
                     {
-                        typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType, isNow.BaseType)));
+                        typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, oldClass.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(oldClass.BaseType, isNow.BaseType)));
                     }
                 }
                 else
                 {
                     // The new type is no longer a subclass, so the message provider gets only the
                     // old base type.
-                    typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, decl.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(decl.BaseType)));
+                    typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.TypeInheritance, oldClass.BaseType, isNow.BaseType, new BaseTypeChangeMessageProvider(oldClass.BaseType)));
                 }
             }
         }
 
-        public void Validate (ITypeDeclaration was, InterfaceDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+        public void Validate (ITypeDeclaration was, InterfaceDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
         {
 
         }

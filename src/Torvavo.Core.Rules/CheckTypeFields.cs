@@ -46,12 +46,12 @@ namespace Torvavo.Core.Rules
 							// Members are looked up by exact name; with overloaded or duplicate
 							// names the first one wins.
 							var wasField = oldClass.Fields.Where(x => x.Name == field.Name).FirstOrDefault();
-							var isField = isNow.Fields.Where(x => x.Name == field.Name).FirstOrDefault();
+							var isNowField = isNow.Fields.Where(x => x.Name == field.Name).FirstOrDefault();
 							// The type check uses != on TypeName, so it depends on how TypeName
 							// defines equality.
-							if (wasField != null && isField != null)
-								if (wasField.TypeName != isField.TypeName)
-									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.FieldChanged, wasField, isField, string.Format("Field changed type from {0} to {1}", wasField.TypeName, isField.TypeName)));
+							if (wasField != null && isNowField != null)
+								if (wasField.TypeName != isNowField.TypeName)
+									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.FieldChanged, wasField, isNowField, string.Format("Field changed type from {0} to {1}", wasField.TypeName, isNowField.TypeName)));
 						}
 					}
 				}

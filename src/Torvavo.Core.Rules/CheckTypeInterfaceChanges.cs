@@ -13,23 +13,23 @@ namespace Torvavo.Core.Rules
     {
         #region IValidateTypeRule Members
 
-        public void Validate (ITypeDeclaration was, ClassDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+        public void Validate (ITypeDeclaration was, ClassDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
         {
             // Only reference types carry an interface list; if the old type was anything else,
             // nothing is compared.
             var first = was as ReferenceTypeDeclaration;
             if (first != null)
             {
-                this.CheckInterfaces(first, second, typeDifference, project);
+                this.CheckInterfaces(first, isNow, typeDifference, project);
             }
         }
 
-        public void Validate (ITypeDeclaration was, InterfaceDeclaration second, ITypeDifference typeDifference, IProductReleaseProject project)
+        public void Validate (ITypeDeclaration was, InterfaceDeclaration isNow, ITypeDifference typeDifference, IProductReleaseProject project)
         {
             var first = was as ReferenceTypeDeclaration;
             if (first != null)
             {
-                this.CheckInterfaces(first, second, typeDifference, project);
+                this.CheckInterfaces(first, isNow, typeDifference, project);
             }
         }
 

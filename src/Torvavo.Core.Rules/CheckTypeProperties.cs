@@ -60,22 +60,22 @@ namespace Torvavo.Core.Rules
 					foreach (var property in matches)
 					{
 						var wasProperty = was.Properties.Where(x => x.Name == property.Name).FirstOrDefault();
-						var isProperty = isNow.Properties.Where(x => x.Name == property.Name).FirstOrDefault();
+						var isNowProperty = isNow.Properties.Where(x => x.Name == property.Name).FirstOrDefault();
 
-						if (wasProperty != null && isProperty != null)
+						if (wasProperty != null && isNowProperty != null)
 						{
 							// Only a lost public getter or setter is reported; gaining one is not.
-							if (wasProperty.HasPublicGetter && !isProperty.HasPublicGetter)
-								typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isProperty, "Get removed"));
+							if (wasProperty.HasPublicGetter && !isNowProperty.HasPublicGetter)
+								typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isNowProperty, "Get removed"));
 
-							if (wasProperty.HasPublicSetter && !isProperty.HasPublicSetter)
-								typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isProperty, "Set removed"));
+							if (wasProperty.HasPublicSetter && !isNowProperty.HasPublicSetter)
+								typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isNowProperty, "Set removed"));
 
-							if (wasProperty.TypeName != isProperty.TypeName)
-								if (wasProperty.TypeName.InSameNamespaceAs(isProperty.TypeName) == false && wasProperty.TypeName.Name == isProperty.TypeName.Name)
-									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isProperty, string.Format("Property changed namespace from {0} to {1}", wasProperty.TypeName, isProperty.TypeName)));
+							if (wasProperty.TypeName != isNowProperty.TypeName)
+								if (wasProperty.TypeName.InSameNamespaceAs(isNowProperty.TypeName) == false && wasProperty.TypeName.Name == isNowProperty.TypeName.Name)
+									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isNowProperty, string.Format("Property changed namespace from {0} to {1}", wasProperty.TypeName, isNowProperty.TypeName)));
 								else
-									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isProperty, string.Format("Property changed type from {0} to {1}", wasProperty.TypeName, isProperty.TypeName)));
+									typeDifference.IdentifiedChange(new BinaryTypeChange(TypeChangeReason.PropertyChanged, wasProperty, isNowProperty, string.Format("Property changed type from {0} to {1}", wasProperty.TypeName, isNowProperty.TypeName)));
 						}
 					}
 				}

@@ -18,8 +18,8 @@ namespace Torvavo.Core.Rules
             }
             // If the old type was not a class, it has no sealed flag to compare, so nothing is
             // reported here.
-            var first = was as ClassDeclaration;
-            if (first != null && first.IsSealed == false && isNow.IsSealed)
+            var oldClass = was as ClassDeclaration;
+            if (oldClass != null && oldClass.IsSealed == false && isNow.IsSealed)
             {
                 typeDifference.IdentifiedChange(new UnaryTypeChange(TypeChangeReason.TypeSealed, isNow, "Class is now marked as sealed"));
             }

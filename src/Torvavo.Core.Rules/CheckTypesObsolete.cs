@@ -18,9 +18,8 @@ namespace Torvavo.Core.Rules
             {
                 return;
             }
-            ICollection<TypeName> curContained = second.TypesInCommonWith(first);
-            TypeDifferenceFactory tdf = new TypeDifferenceFactory();
-            foreach ( TypeName name in curContained )
+            ICollection<TypeName> typesInCommon = second.TypesInCommonWith(first);
+            foreach ( TypeName name in typesInCommon )
             {
                 ITypeDeclaration was = first.Lookup(name);
                 ITypeDeclaration isNow = second.Lookup(name);
