@@ -25,8 +25,7 @@ namespace Torvavo.Cecil
         {
             var names = new List<string>();
 
-            var count = git.GenericArguments.Count;
-            if (count > 0)
+            if (git.GenericArguments.Count > 0)
             {
                 foreach (var p in git.GenericArguments)
                 {

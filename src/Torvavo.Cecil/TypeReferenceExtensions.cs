@@ -9,7 +9,7 @@ namespace Torvavo.Cecil
         public static TypeName ToTypeName(this TypeReference typeReference)
         {
             var ns = new Namespace(typeReference.Namespace);
-            var typ = new Name(typeReference.Name);
+            var name = new Name(typeReference.Name);
 
             // Closed generics such as List<int> arrive as GenericInstanceType and are named from
             // their arguments; open definitions are named from their parameters.
@@ -20,19 +20,19 @@ namespace Torvavo.Cecil
                 // the generic name and keeps its '&' suffix.
                 if (typeReference.HasGenericParameters)
                 {
-                    typ = new Name(typeReference.GenericTypeName());
+                    name = new Name(typeReference.GenericTypeName());
                 }
                 else if (typeReference.IsByReference)
                 {
-                    typ = new Name(typeReference.ByReferenceTypeName());
+                    name = new Name(typeReference.ByReferenceTypeName());
                 }
             }
             else
             {
-                typ = new Name(git.GenericTypeName());
+                name = new Name(git.GenericTypeName());
             }
 
-            return new TypeName(ns, typ);
+            return new TypeName(ns, name);
         }
 
         
@@ -40,20 +40,19 @@ namespace Torvavo.Cecil
         {
             // Open definition names use parameter names, e.g. Dictionary`2 becomes
             // "Dictionary<TKey,TValue>".
-            return string.Format("{0}<{1}>", typeReference.Name.NonGenericName(), string.Join(",", typeReference.GenericArguments()));
+            return string.Format("{0}<{1}>", typeReference.Name.NonGenericName(), string.Join(",", typeReference.GenericParameterNames()));
         }
         static string ByReferenceTypeName(this TypeReference typeReference)
         {
             return typeReference.Name.NonByReferenceName();
         }
-        static IEnumerable<string> GenericArguments(this TypeReference git)
+        static IEnumerable<string> GenericParameterNames(this TypeReference typeReference)
         {
             var names = new List<string>();
 
-            var count = git.GenericParameters.Count;
-            if (count > 0)
+            if (typeReference.GenericParameters.Count > 0)
             {
-                foreach (var p in git.GenericParameters)
+                foreach (var p in typeReference.GenericParameters)
                 {
                     names.Add(p.Name);
                 }

@@ -44,10 +44,10 @@ namespace Torvavo.Console
 			{
 				options.Parse(args);
 			}
-			catch (CommandLineException x)
+			catch (CommandLineException ex)
 			{
 				// Bad arguments log the error and usage, then exit without doing any work.
-				logger.ErrorFormat("{0}: {1}", name.Name, x.Message);
+				logger.ErrorFormat("{0}: {1}", name.Name, ex.Message);
 				logger.Info(options.Usage(name.Name));
 				return CommandLineError;
 			}
@@ -120,7 +120,7 @@ namespace Torvavo.Console
 			// elapsed-time messages.
 			long startTicks = 0;
 
-			comparisonBuilder.BuildStarting += (t, e) =>
+			comparisonBuilder.BuildStarting += (s, e) =>
 			{
 				startTicks = DateTime.Now.Ticks;
 

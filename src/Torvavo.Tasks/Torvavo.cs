@@ -66,8 +66,8 @@ namespace Torvavo.Tasks
                 {
                     if (!OutputFormatIsCorrect(OutputFormat))
                     {
-                        string x = string.Format("Output format '{0}' is not recognized.", OutputFormat);
-                        Log.LogError(x);
+                        string message = string.Format("Output format '{0}' is not recognized.", OutputFormat);
+                        Log.LogError(message);
                         return false;
                     }
                 }
@@ -87,8 +87,8 @@ namespace Torvavo.Tasks
                     }
                     catch (FormatException)
                     {
-                        string x = string.Format("Topic Id '{0}'is not a valid guid", TopicId);
-                        Log.LogError(x);
+                        string message = string.Format("Topic Id '{0}'is not a valid guid", TopicId);
+                        Log.LogError(message);
                         return false;
                     }
 
@@ -202,8 +202,8 @@ namespace Torvavo.Tasks
             string fullpath = file.GetMetadata("FullPath");
             if (!File.Exists(fullpath))
             {
-                string x = string.Format("File '{0}' does not exist.", fullpath);
-                Log.LogError(x);
+                string message = string.Format("File '{0}' does not exist.", fullpath);
+                Log.LogError(message);
                 return false;
             }
 
@@ -215,8 +215,8 @@ namespace Torvavo.Tasks
             string fullpath = folder.GetMetadata("FullPath");
             if (!Directory.Exists(fullpath))
             {
-                string x = string.Format("Folder '{0}' does not exist.", fullpath);
-                Log.LogError(x);
+                string message = string.Format("Folder '{0}' does not exist.", fullpath);
+                Log.LogError(message);
                 return false;
             }
 
